@@ -1,0 +1,18 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+		public interface IAdLoaderClient
+		{
+
+				/// <summary>
+				/// LoadAd returns nothing, so load outcomes arrive through these two events.
+				/// </summary>
+				event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+				event EventHandler<CustomNativeEventArgs> OnCustomNativeTemplateAdLoaded;
+
+				void LoadAd (AdRequest request);
+		}
+}
