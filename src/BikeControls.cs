@@ -102,6 +102,7 @@ public class BikeControls : MonoBehaviour
 
         // Brake Assign
         BrakesType = PlayerPrefs.GetInt(MyGamePrefs.BrakesType);
+        AssignControls();
 
     }
 

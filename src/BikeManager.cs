@@ -18,6 +18,7 @@ public class BikeManager : MonoBehaviour// Main Script
     [HideInInspector]
     public int Speed_Minimum; // Speed for starting
     public int Speed_Max; // Max speed to achieve
+    public float Speed_Up; // Lowered by DetectAI while traffic is close ahead; nothing here reads it
     public float SteerRotationLimit;// At which limit to allow steering of the handle, CAmera
     public float MaxMoveInX; // Player position moving in horizontal 
     public float SteerSensivity;  // sensitivity

@@ -13,6 +13,12 @@ public class DetectAI : MonoBehaviour
     private bool CanCaste;
     public float AI_fwd_Speed;
     public float AI_back_Speed;
+
+    /// <summary>
+    /// The flag is inverted: it reads false while an AI_Vehicle is inside the trigger and true when
+    /// the zone is clear.
+    /// </summary>
+    private bool mb_aiPresent = true;
       
     
 	void Start()
@@ -57,6 +63,7 @@ public class DetectAI : MonoBehaviour
     /// <summary>
     /// Returns true when nothing on Ai_Layer lies within 25 units ahead; the spawner uses this to
     /// decide whether to show a new vehicle.
+    /// It also returns false while an AI_Vehicle is inside this object's trigger.
     /// </summary>
     public bool AiPresentCheck()
     {
@@ -66,7 +73,7 @@ public class DetectAI : MonoBehaviour
             return false;
         }
         else
-            return true;
+            return mb_aiPresent;
     }
     private void OnTriggerStay(Collider other)
     {
@@ -74,6 +81,9 @@ public class DetectAI : MonoBehaviour
         {
             CanCaste = true;
         }        
+        if (other.transform.tag == "AI_Vehicle") {
+            mb_aiPresent = false;
+        }
     }    
     private void OnTriggerExit(Collider other)
     {
@@ -84,6 +94,9 @@ public class DetectAI : MonoBehaviour
             // casting stops.
             BikeManager.myScript.Speed_Up = TempSpeed;
             CanCaste = false;
+        }
+        if (other.transform.tag == "AI_Vehicle") {
+            mb_aiPresent = true;
         }
     }
 }

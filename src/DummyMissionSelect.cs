@@ -26,6 +26,7 @@ public class DummyMissionSelect : MonoBehaviour
 				// Daily mode is stored as 5, not 2, although the in-memory static type uses 2 for
 				// daily.
 				PlayerPrefs.SetInt(MyGamePrefs.Selected_GameMode,5);
+				static_selectedMissionType = 2;
 				Debug.Log("PlayerPref 5: " + PlayerPrefs.GetInt (MyGamePrefs.Selected_GameMode));
 			break;
 
@@ -33,6 +34,7 @@ public class DummyMissionSelect : MonoBehaviour
 				mg_missionLvls.SetActive(true);
 				mg_missionSelect.SetActive(false);
 				PlayerPrefs.SetInt(MyGamePrefs.Selected_GameMode,1);
+				static_selectedMissionType = 1;
 				Debug.Log("PlayerPref 1: " + PlayerPrefs.GetInt (MyGamePrefs.Selected_GameMode));
 			break;
 			
@@ -52,6 +54,7 @@ public class DummyMissionSelect : MonoBehaviour
 	public void SelectLevels(int _level)
 	{
 		PlayerPrefs.SetInt(MyGamePrefs.Selected_MissionNo, _level);
+		static_levelnumber = _level;
 		LoadingManager.SceneName = "GameNew_Dummy";
 		Application.LoadLevel("Loading");
 	}

@@ -12,5 +12,6 @@ public class DummyThemeSelect : MonoBehaviour {
 
 	public void LoadTheme()
 	{
+		MenuManager.myScript.Load_Theme();
 	}
 }

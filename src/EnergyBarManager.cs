@@ -182,6 +182,7 @@ public class EnergyBarManager : MonoBehaviour
 
     void SetBarValue(int value)
     {
-
+        EnergyBar.fillAmount = (float)value / TotalEnergy;
+        Text_EnergyShow.text = value + "/" + TotalEnergy;
     }
 }

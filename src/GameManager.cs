@@ -766,6 +766,7 @@ public class GameManager : MonoBehaviour
 			// Mission modes 1 and 5 assume LevelManager exists; this path has no null check.
 			LevelManager.myScript.LevelObjs[LevelManager.myScript.Selected_Mission - 1].GetComponent<Level_Info>().Check_MissionStatus_OverTake(Count_NearMiss);
 		}
+		Check_Combo();
 	}
 
 	public void Check_Combo()

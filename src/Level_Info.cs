@@ -212,6 +212,7 @@ public class Level_Info : MonoBehaviour
                     return;
 
                 _gameManager.CurrentGameState = GameManager.GameState.LevelComplete;
+                _gameManager.LevelComplete_In();
             }
 
         }

@@ -13,5 +13,6 @@ public class ThemeSelect : MonoBehaviour {
     }
    public void LoadTheme()
     {
+        MenuManager.myScript.Load_Theme();
     }
 }

@@ -5,12 +5,18 @@ using System.Collections.Generic;
 /// Drives one traffic vehicle forward and, when close enough, runs a lane-change, speed-up or
 /// slow-down manoeuvre chosen from side and front raycasts.
 /// </summary>
-public class AIBehaviourHandler : MonoBehaviour
+public class AIHandler : MonoBehaviour
 {
 
     public enum e_IndicatorState { None, Left, Right, Front, Back, Random }
 
     public e_IndicatorState m_IndicatorState;
+
+    // Set by AIGenerationHandler when it places the vehicle.
+    public enum e_AIVehicleType { Forward_dir, Opposite_dir }
+    public e_AIVehicleType m_AIVehicleType;
+    public int mi_CurrentLaneIndex;
+    public int mi_TempIndex;
 
 
     public GameObject mg_LeftIndicator;
@@ -25,7 +31,7 @@ public class AIBehaviourHandler : MonoBehaviour
     public int mi_TyreRotationSpeed;
     public float mf_rayCasteLength;
 
-    private bool mb_randomChangeLane;
+    public bool mb_randomChangeLane;
     public float mf_movePathX;
     public float mf_pathOffsetX;
 
