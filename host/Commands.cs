@@ -112,7 +112,7 @@ public static class Commands
 		string script = a[1].Substring(0, dot), name = a[1].Substring(dot + 1);
 		string argLine = rest.Substring(a[1].Length).Trim();
 		string[] args = a.Skip(2).ToArray();
-		System.Type t = typeof(MenuManager).Assembly.GetType(script) ?? System.Type.GetType(script);
+		System.Type t = typeof(MenuManager).Assembly.GetType(script);
 		if (t == null)
 			return "no script named " + script + " in scene";
 		BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy;
@@ -134,7 +134,7 @@ public static class Commands
 				mi = m;
 				break;
 			}
-			catch (Exception e) when (e is FormatException || e is ArgumentException || e is OverflowException)
+			catch (ArgumentException e)
 			{
 				why = e.Message;
 			}
@@ -158,14 +158,17 @@ public static class Commands
 
 	static object Arg(string s, System.Type t)
 	{
-		if (t == typeof(string)) return s;
-		if (t == typeof(int)) return int.Parse(s, Inv);
-		if (t == typeof(float)) return float.Parse(s, Inv);
-		if (t == typeof(double)) return double.Parse(s, Inv);
-		if (t == typeof(long)) return long.Parse(s, Inv);
-		if (t == typeof(bool)) return bool.Parse(s);
-		if (t.IsEnum) return Enum.Parse(t, s, true);
-		throw new ArgumentException("cannot pass '" + s + "' as " + t.Name);
+		object v = null;
+		if (t == typeof(string)) v = s;
+		else if (t == typeof(int) && int.TryParse(s, NumberStyles.Integer, Inv, out int i)) v = i;
+		else if (t == typeof(float) && float.TryParse(s, NumberStyles.Float, Inv, out float f)) v = f;
+		else if (t == typeof(double) && double.TryParse(s, NumberStyles.Float, Inv, out double d)) v = d;
+		else if (t == typeof(long) && long.TryParse(s, NumberStyles.Integer, Inv, out long l)) v = l;
+		else if (t == typeof(bool) && bool.TryParse(s, out bool b)) v = b;
+		else if (t.IsEnum && Enum.TryParse(t, s, true, out object e)) v = e;
+		if (v == null)
+			throw new ArgumentException("cannot pass '" + s + "' as " + t.Name);
+		return v;
 	}
 
 	// type <ObjectName> <text>: the InputField on that object gets the text.
@@ -216,6 +219,9 @@ public static class Commands
 			Slider s = go.GetComponent<Slider>();
 			if (s != null)
 				Line(sb, go.name, "slider " + s.value.ToString("0.00", Inv));
+			Button b = go.GetComponent<Button>();
+			if (b != null && !b.interactable)
+				Line(sb, go.name, "not interactable");
 			InputField f = go.GetComponent<InputField>();
 			if (f != null)
 				Line(sb, go.name, "input \"" + f.text + "\"");

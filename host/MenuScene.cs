@@ -54,8 +54,6 @@ public static class MenuScene
 		energy.TotalEnergy = 5;
 		energy.TumeForEnergyFill = 60;
 		energy.TempTime = 60;
-		energy.MaxLives = 5;
-		energy.TimePerLives = 60;
 		energy.EnergyBar = Build.Image("EnergyBar", topBar);
 		energy.Text_EnergyShow = Build.Text("Text_Energy", topBar);
 		energy.Text_MoreIn = Build.Text("Energy_MoreIn", topBar);
@@ -91,7 +89,7 @@ public static class MenuScene
 		GameObject upgTtl = Img("Garage_Ttl", canvas, 0, 0);
 		Build.Add<Text>(upgTtl).text = "Garage";
 		GameObject garageSign = Build.Obj("Garage_Sign", upgTtl);
-		Observe(Build.Add<TextObserver>(garageSign), "Garage", "Garaje", "Garage").textHolder = Build.Add<TextMesh>(garageSign);
+		Observe(Build.Add<TextObserver>(garageSign), "Garage", "Garaje", "Atelier").textHolder = Build.Add<TextMesh>(garageSign);
 		GameObject details = Img("Panel_BikeDetails", canvas, 0, 0);
 		um.Bikes = mm.Bikes = Build.Many(10, i => Build.Obj("Bike_" + (i + 1), details));
 		GameObject lockObj = Img("BikeLock", details);
@@ -153,7 +151,7 @@ public static class MenuScene
 		GameObject iconTheme = Img("Panel_IconsTheme", icons, 1500), iconTime = Img("Panel_IconsThemeTime", icons, 1500);
 		GameObject iconMission = Img("Icon_MissionNo", icons, 1500);
 		mm.Icons_GModeShow = Build.Many(4, i => Build.Text("Sel_Mode", iconGM, modes[i]).gameObject);
-		mm.Icons_WayModeShow = new[] { Build.Text("Sel_Way", iconWay, "One Way").gameObject, Build.Text("Sel_Way", iconWay, "Two Way").gameObject };
+		mm.Icons_WayModeShow = new[] { Build.Text("Sel_Way", iconWay, "One Way").gameObject, Build.Text("Sel_Way", iconWay, "Two Way", false).gameObject };
 		GameObject way1 = Caption(Img("Btn_1Way", canvas, 0, 0), "One Way"), way2 = Caption(Img("Btn_2Way", canvas, 0, 0), "Two Way");
 		mm.Btn_1WayMode = way1;
 		mm.Btn_2WayMode = way2;
@@ -214,7 +212,7 @@ public static class MenuScene
 		Build.Text("About_Text", about, "A motorbike racing game: ride through traffic, finish missions, unlock bikes.");
 		GameObject sound = Img("Btn_Sound", canvas, 0, 0);
 		SoundBtn soundBtn = Build.Add<SoundBtn>(sound);
-		soundBtn.SoundString = "SoundOnOff";
+		soundBtn.SoundString = "GameSounds";
 		soundBtn.Btn_Sound = sound;
 		soundBtn.Text_BtnString = Build.Text("Sound_Caption", sound, "Sound ON");
 		soundBtn.BtnTex_On = new Sprite { name = "SoundOn" };
@@ -241,8 +239,6 @@ public static class MenuScene
 		GameObject allMissions = Caption(Img("Btn_UnlockAll_Missions", pLevels), "Unlock All Missions");
 		GameObject allBoth = Caption(Img("Btn_UnlockAll_BikesAndLevels", pBoth), "Unlock Everything");
 		GameObject noAds = Caption(Img("Btn_NoAds", pBoth), "No Ads");
-		allMissions.SetActive(false);
-		allBoth.SetActive(false);
 		tStore.Ttl = store; tStore.BG = Img("Store_BG", canvas); tStore.Btn_Back = Img("Store_Btn_Back", canvas, -1500);
 		tStore.TopBar = topBar; tStore.Panel_UnlckBikes = pBikes; tStore.Panel_UnlckLevels = pLevels;
 		tStore.Panel_BikesNlevels = pBoth; tStore.ExtraBG = Img("Store_ExtraBG", canvas); tStore.Btn_UnlockAll_Bikes = allBikes;
@@ -360,7 +356,7 @@ public static class MenuScene
 	// One marker per choice; ControlsManager shows only the saved one.
 	static GameObject[] Marks(GameObject parent, string what, params string[] choices)
 	{
-		return choices.Select(c => Build.Text(what, parent, c).gameObject).ToArray();
+		return choices.Select((c, i) => Build.Text(what, parent, c, i == 0).gameObject).ToArray();
 	}
 
 	// A career mission entry: children 0 overlay, 1 locked icon, 2 title, 3 high score, 4 lock (LevelDetails reads them by index).

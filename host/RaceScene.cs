@@ -1,14 +1,15 @@
 // Builds every race scene: the twelve theme scenes and GameNew_Dummy (the same race plus a
 // DummyLevelActivator). The world: the road runs along +z on tiles PositionDiff long, four lanes
 // 2.6 wide at x -3.9, -1.3, 1.3, 3.9 (x < 0 is the opposite side), road sides at |x| 5.2; the bike
-// starts at PlayerRefObj in lane 2; traffic spawns from lane areas carried by the chase camera
-// ahead of the bike. Triggers the bike's rays must not stop at sit on layer 2 (Ignore Raycast);
+// starts at PlayerRefObj in lane 2; traffic spawns from lane areas the chase camera carries 60
+// ahead of the bike (so they follow its x too: they sit on the lanes while the bike rides a lane). Triggers the bike's rays must not stop at sit on layer 2 (Ignore Raycast);
 // traffic sits on layer 8 (DetectAI's Ai_Layer).
 using UnityEngine;
 using UnityEngine.UI;
 using MT = Level_Info.MissionProperties.e_MissionType;
 using FT = Level_Info.FuelProperties.e_FuelType;
 using CT = PoliceChaseHandler.e_ChaseType;
+using B = global::Build;
 
 public static class RaceScene
 {
@@ -16,7 +17,7 @@ public static class RaceScene
 	const float Lane = 2.6f, StartX = 1.3f, TileLength = 100f, SegmentLength = 250f;
 
 	static GameManager gm;
-	static GameObject hud, fuelPanel;
+	static GameObject fuelPanel;
 	static Image fuelBar;
 	static Slider chaseSlider;
 
@@ -25,20 +26,19 @@ public static class RaceScene
 		MenuScene.KeptObjects();
 
 		// GameManager comes first: its Start creates the bike, which the other scripts' Start read.
-		gm = global::Build.Add<GameManager>(global::Build.Obj("GameManager"));
+		gm = B.Add<GameManager>(B.Obj("GameManager"));
 		gm.PhysicsMat = new PhysicMaterial();
-		gm.Selected_GameMode = 1;
-		gm.PlayerRefObj = At(global::Build.Obj("PlayerRefObj"), StartX, 0, 0);
-		gm.NewPlayerBikes = global::Build.Many(10, Bike);
+		gm.PlayerRefObj = At(B.Obj("PlayerRefObj"), StartX, 0, 0);
+		gm.NewPlayerBikes = B.Many(10, Bike);
 
-		BikeCamera cam = Add<BikeCamera>(global::Build.Obj("BikeCamera"));
+		BikeCamera cam = Add<BikeCamera>(B.Obj("BikeCamera"));
 		cam.tag = "MainCamera";
 		Add<Camera>(cam.gameObject);
 		cam.transform.position = new Vector3(StartX, cam.height, -cam.distance);
 		cam.transform.rotation = Quaternion.LookRotation(new Vector3(0, -cam.height, cam.distance));
 		gm._BikeCamera = cam;
 
-		HR_GamePlayHandler hr = Add<HR_GamePlayHandler>(global::Build.Obj("HR_GamePlayHandler"));
+		HR_GamePlayHandler hr = Add<HR_GamePlayHandler>(B.Obj("HR_GamePlayHandler"));
 		Add<HR_TrafficPooling>(hr.gameObject);
 
 		Road();
@@ -52,14 +52,14 @@ public static class RaceScene
 		gm.LevelObj_DailyMissions = Levels("LevelManager_DailyMissions", 30, Daily);
 		if (EngineHost.CurrentScene == "GameNew_Dummy")
 		{
-			DummyLevelActivator dla = Add<DummyLevelActivator>(global::Build.Obj("DummyLevelActivator"));
+			DummyLevelActivator dla = Add<DummyLevelActivator>(B.Obj("DummyLevelActivator"));
 			dla.mg_missionlevelManager = gm.LevelObj_Missions;
 			dla.mg_dailylevelManager = gm.LevelObj_DailyMissions;
 		}
 	}
 
 	// ---- small helpers ----
-	static T Add<T>(GameObject go) where T : Component { return go == null ? null : global::Build.Add<T>(go); }
+	static T Add<T>(GameObject go) where T : Component { return B.Add<T>(go); }
 
 	static GameObject At(GameObject go, float x, float y, float z)
 	{
@@ -69,7 +69,7 @@ public static class RaceScene
 
 	static GameObject Obj(string name, GameObject parent, float x = 0, float y = 0, float z = 0, bool active = true)
 	{
-		return At(global::Build.Obj(name, parent, active), x, y, z);
+		return At(B.Obj(name, parent, active), x, y, z);
 	}
 
 	// A box collider object (size in world units at scale 1).
@@ -86,7 +86,7 @@ public static class RaceScene
 
 	static Text Txt(string name, GameObject parent, string text = "")
 	{
-		return global::Build.Text(name, parent, text);
+		return B.Text(name, parent, text);
 	}
 
 	// A UI panel at local (x, y), scaled s.
@@ -101,7 +101,7 @@ public static class RaceScene
 	// A button with its caption, scaled s (0 for the ones the end screens scale in).
 	static GameObject Btn(string name, GameObject parent, string caption, float s = 1, bool active = true)
 	{
-		GameObject go = global::Build.Button(name, parent, active).gameObject;
+		GameObject go = B.Button(name, parent, active).gameObject;
 		go.transform.localScale = new Vector3(s, s, 1);
 		Txt(name + "_Caption", go, caption);
 		return go;
@@ -143,8 +143,9 @@ public static class RaceScene
 		bm.Cam_PosWheelieLeft.transform.localEulerAngles = new Vector3(10, 15, 0);
 		bm.Cam_PosWheelieRight = Obj("Cam_PosWheelieRight", root, 1, 1.5f, -2.5f);
 		bm.Cam_PosWheelieRight.transform.localEulerAngles = new Vector3(10, -15, 0);
-		// Speed 4 * (Speed_Minimum + input) + 1: 21 at rest, 101 to 137 at full input.
-		bm.Speed_Minimum = 5;
+		// Speed 4 * (Speed_Minimum + input) + 1: 29 at rest, 109 to 145 at full input (BikeControl
+		// measures 101 to 135 km/h).
+		bm.Speed_Minimum = 7;
 		bm.Speed_Max = 20 + i;
 		bm.Speed_Up = 60;
 		bm.SteerRotationLimit = 10;
@@ -169,8 +170,8 @@ public static class RaceScene
 		gm.PositionDiff = TileLength;
 		gm.OldTile = Tile("Tile_Start0", road, -20, true);
 		gm.CurrenTile = Tile("Tile_Start1", road, -20 + TileLength, true);
-		gm.DesignTiles = global::Build.Many(3, i => Tile("Tile_Design" + i, road));
-		gm.SpecialDesignTiles = global::Build.Many(2, i => Tile("Tile_Special" + i, road));
+		gm.DesignTiles = B.Many(3, i => Tile("Tile_Design" + i, road));
+		gm.SpecialDesignTiles = B.Many(2, i => Tile("Tile_Special" + i, road));
 		gm.SpecificDesignSetTiles = new[] { Tile("Tile_SetEntry", road), Tile("Tile_SetMiddle", road), Tile("Tile_SetExit", road) };
 		// Three design tiles, then specials until five, then the set (entry, middle, exit).
 		gm.SpecialTileInterval = 3;
@@ -191,7 +192,7 @@ public static class RaceScene
 	// ---- HUD ----
 	static void Hud()
 	{
-		hud = Obj("Canvas_HUD", null);
+		GameObject hud = Obj("Canvas_HUD", null);
 		Add<Canvas>(hud);
 		PlayAreaManager pa = Add<PlayAreaManager>(hud);
 		BikeControls bc = Add<BikeControls>(Obj("BikeControls", hud));
@@ -208,7 +209,7 @@ public static class RaceScene
 		pa.Panel_OverTakes = Panel("Panel_OverTakes", hud, 0, 1500, 1, false);
 		pa.Panel_ProgressBar = Panel("Panel_ProgressBar", hud, 0, 1500, 1, false);
 		pa.Panel_FuelBar = fuelPanel = Panel("Panel_FuelBar", hud, 1500, 0, 1, false);
-		fuelBar = global::Build.Image("FuelBar", fuelPanel);
+		fuelBar = B.Image("FuelBar", fuelPanel);
 		pa.Panel_Task = Panel("Panel_Task", hud, 0, 100, 0);
 		Txt("Text_MissionTarget", pa.Panel_Task).tag = "MissionTarget";
 
@@ -223,47 +224,48 @@ public static class RaceScene
 
 		pa.Slider_ProgressBar = Obj("Slider_ProgressBar", pa.Panel_ProgressBar);
 		Add<Slider>(pa.Slider_ProgressBar);
-		pa.CheckPoint_Objs = global::Build.Many(7, i => Panel("CheckPoint_" + i, pa.Panel_ProgressBar, 150, 0, 1, false));
+		pa.CheckPoint_Objs = B.Many(7, i => Panel("CheckPoint_" + i, pa.Panel_ProgressBar, 150, 0, 1, false));
 
 		// The on-screen controls: shown from the end of the countdown; the control scheme picks
 		// the accelerate, steer and brake buttons.
 		gm._BikeControlsUI = Obj("Panel_BikeControls", hud);
 		GameObject ui = gm._BikeControlsUI;
-		bc.AccelObjects = new[] { Btn("Btn_Accel", ui, "Accelerate"), Btn("Btn_Accel_Right", ui, "Accelerate") };
+		// Every button sits in a panel PlayArea_Out moves off: steering right, the rest left.
 		pa.Panel_SideArrows = Obj("Panel_SideArrows", ui);
-		Btn("Btn_Left", pa.Panel_SideArrows, "Left");
-		Btn("Btn_Right", pa.Panel_SideArrows, "Right");
-		GameObject handle = Obj("Steer_Handle", ui);
-		Slider handleSlider = Add<Slider>(Obj("Slider_Handle", handle));
-		handleSlider.minValue = -1;
-		GameObject wide = Obj("Steer_WideButtons", ui);
+		GameObject arrows = Obj("Steer_Buttons", pa.Panel_SideArrows);
+		Btn("Btn_Left", arrows, "Left");
+		Btn("Btn_Right", arrows, "Right");
+		GameObject handle = Obj("Steer_Handle", pa.Panel_SideArrows);
+		Add<Slider>(Obj("Slider_Handle", handle)).minValue = -1;
+		GameObject wide = Obj("Steer_WideButtons", pa.Panel_SideArrows);
 		Btn("Btn_Left_Wide", wide, "Left");
 		Btn("Btn_Right_Wide", wide, "Right");
-		bc.SteerObjects = new[] { Obj("Steer_Tilt", ui), pa.Panel_SideArrows, handle, wide };
-		bc.BrakeObjects = new[] { Btn("Btn_Brake", ui, "Brake"), Btn("Btn_Brake_Left", ui, "Brake"), Btn("Btn_Brake_Right", ui, "Brake") };
+		bc.SteerObjects = new[] { Obj("Steer_Tilt", pa.Panel_SideArrows), arrows, handle, wide };
 		pa.Panel_Nitro = Panel("Panel_Nitro", ui);
 		Btn("Btn_Nitro", pa.Panel_Nitro, "Nitro");
-		bc.NitroFillBar = global::Build.Image("NitroFillBar", pa.Panel_Nitro);
+		bc.NitroFillBar = B.Image("NitroFillBar", pa.Panel_Nitro);
 		bc.NitroFillBar.fillAmount = 0;
+		bc.AccelObjects = new[] { Btn("Btn_Accel", pa.Panel_Nitro, "Accelerate"), Btn("Btn_Accel_Right", pa.Panel_Nitro, "Accelerate") };
 		pa.Panel_Wheelie = Panel("Panel_Wheelie", ui);
 		Btn("Btn_Wheelie", pa.Panel_Wheelie, "Wheelie");
-		bc.WheelieFillBar = global::Build.Image("WheelieFillBar", pa.Panel_Wheelie);
+		bc.WheelieFillBar = B.Image("WheelieFillBar", pa.Panel_Wheelie);
 		bc.WheelieFillBar.fillAmount = 0;
 		pa.Panel_Horn = Panel("Panel_Horn", ui);
 		Btn("Btn_Horn", pa.Panel_Horn, "Horn");
-		Btn("Btn_LookLeft", ui, "Look Left");
-		Btn("Btn_LookRight", ui, "Look Right");
+		bc.BrakeObjects = new[] { Btn("Btn_Brake", pa.Panel_Horn, "Brake"), Btn("Btn_Brake_Left", pa.Panel_Horn, "Brake"), Btn("Btn_Brake_Right", pa.Panel_Horn, "Brake") };
+		Btn("Btn_LookLeft", pa.Panel_Horn, "Look Left");
+		Btn("Btn_LookRight", pa.Panel_Horn, "Look Right");
 
 		// Countdown, near-miss popup, combo bar, police chase slider.
 		Tween_Counting tc = Add<Tween_Counting>(hud);
 		tc.Panel_Counting = Panel("Panel_Counting", hud, 0, 0, 1, false);
 		tc.Text_Counting = Txt("Text_Counting", tc.Panel_Counting);
 		Text_Up up = Add<Text_Up>(hud);
-		up.Text_Clone = global::Build.Text("Text_NearMiss", hud, "", false).gameObject;
+		up.Text_Clone = B.Text("Text_NearMiss", hud, "", false).gameObject;
 		gm.Combo_Panel = Panel("Combo_Panel", hud, 0, 200, 1, false);
-		gm.Combo_Bar = global::Build.Image("Combo_Bar", gm.Combo_Panel).gameObject;
+		gm.Combo_Bar = B.Image("Combo_Bar", gm.Combo_Panel).gameObject;
 		gm.Text_Combo = Txt("Text_Combo", gm.Combo_Panel);
-		chaseSlider = Add<Slider>(Obj("Slider_PoliceChase", hud, 0, 500));
+		chaseSlider = Add<Slider>(Obj("Slider_PoliceChase", hud, 0, 500, 0, false));
 
 		// Pause (the sound button keeps the sound setting GameManager reads).
 		GameObject pause = Obj("Canvas_Pause", null);
@@ -284,7 +286,7 @@ public static class RaceScene
 		sb.BtnTex_Off = new Sprite { name = "Sound_Off" };
 		ControlsManager ctl = Add<ControlsManager>(pause);
 		ctl.AccelMarks = ctl.SteerMarks = ctl.BrakeMarks = new GameObject[0];
-		ctl.SensivitySlider = Add<Slider>(Obj("Slider_Sensivity", pause));
+		ctl.SensivitySlider = Add<Slider>(Obj("Slider_Sensivity", gm.Panel_Pause));
 
 		// Watch a video to resume (hidden by its Start until Open).
 		GameObject watch = Obj("WatchVideoToResume", null);
@@ -298,16 +300,16 @@ public static class RaceScene
 	// ---- traffic: lane areas ride 60 ahead on the chase camera; pooled vehicles and a lone car ----
 	static void Traffic(BikeCamera cam)
 	{
-		AIGenerationHandler gen = Add<AIGenerationHandler>(global::Build.Obj("AIGenerationHandler"));
+		AIGenerationHandler gen = Add<AIGenerationHandler>(B.Obj("AIGenerationHandler"));
 		gen.m_WayMode = AIGenerationHandler.e_WayMode.One_Way;
 		gen.MinSpawnDelay = 0.5f;
 		gen.MaxSpawnDelay = 1.5f;
 		gen.Min_State_Set_Delay = 5;
 		gen.Max_State_Set_Delay = 10;
 		// The camera looks down at the bike from behind; children undo that tilt so the areas sit
-		// level on the road, at the lanes while the bike is in lane 2.
+		// level on the road, whole lanes to either side of the bike (on the lanes while it rides one).
 		Quaternion undo = Quaternion.Inverse(cam.transform.rotation);
-		gen.Lane_SpawnArea = global::Build.Many(4, i =>
+		gen.Lane_SpawnArea = B.Many(4, i =>
 		{
 			GameObject area = Box("Lane_SpawnArea" + i, cam.gameObject, Vector3.zero, new Vector3(0.4f, 1, 6), "Untagged", IgnoreRaycast, true);
 			area.transform.localPosition = undo * new Vector3((i - 1.5f) * Lane - StartX, 0.75f - cam.height, 60 + cam.distance);
@@ -336,7 +338,7 @@ public static class RaceScene
 		ai.mg_RightIndicator = Obj("Indicator_R", lone, 1, 0.5f, -2, false);
 		gm.AI_Objects = new[] { lone };
 
-		FindMidPoint mid = Add<FindMidPoint>(global::Build.Obj("FindMidPoint"));
+		FindMidPoint mid = Add<FindMidPoint>(B.Obj("FindMidPoint"));
 		mid.mt_player = gm.PlayerRefObj.transform;
 		mid.mt_enemy = lone.transform;
 		mid.mprefab_Capsule = EngineHost.Prefab("Capsule");
@@ -361,7 +363,7 @@ public static class RaceScene
 		ai.mf_avgSpeed = 3;
 		ai.mf_topSpeed = 6;
 		ai.mi_TyreRotationSpeed = 360;
-		ai.mf_rayCasteLength = 3;
+		ai.mf_rayCasteLength = 1.2f;
 		ai.mf_movePathX = Lane;
 		ai.mg_LeftIndicator = Obj("Indicator_L", car, -1, 0.5f, -length / 2, false);
 		ai.mg_RightIndicator = Obj("Indicator_R", car, 1, 0.5f, -length / 2, false);
@@ -435,11 +437,13 @@ public static class RaceScene
 		return Txt("Text_" + panel.name.Substring(panel.name.IndexOf('_') + 1), panel);
 	}
 
-	// ---- gloves, effects ----
+	// ---- gloves, effects, the pickup value input (a debug part: it sets the bike's mf_pickupValue) ----
 	static void Extras()
 	{
-		GlovesManager gloves = Add<GlovesManager>(global::Build.Obj("GlovesManager"));
-		gloves.PlayaerGloves = global::Build.Many(6, i =>
+		GameObject pickup = Obj("PickupInput", null);
+		Add<InputFromUser>(pickup).mainInputField = Add<InputField>(pickup);
+		GlovesManager gloves = Add<GlovesManager>(B.Obj("GlovesManager"));
+		gloves.PlayaerGloves = B.Many(6, i =>
 		{
 			GameObject g = Obj("Glove_" + (i + 1), gloves.gameObject);
 			Add<SkinnedMeshRenderer>(g).material = new Material { name = "Glove_" + (i + 1), color = new Color(i / 6f, 1 - i / 6f, 0.5f) };
@@ -461,7 +465,7 @@ public static class RaceScene
 	{
 		GameObject manager = Obj(name, null, 0, 0, 0, false);
 		LevelManager lm = Add<LevelManager>(manager);
-		lm.LevelObjs = global::Build.Many(count, i =>
+		lm.LevelObjs = B.Many(count, i =>
 		{
 			GameObject level = Obj("Level_" + (i + 1), manager, 0, 0, 0, false);
 			Level_Info li = Add<Level_Info>(level);
@@ -514,7 +518,7 @@ public static class RaceScene
 	static void Timed(Level_Info li, int checkpoints, int seconds)
 	{
 		li.m_LevelType = Level_Info.e_LevelType.TimeBased;
-		li.m_TimeBasedInfo.mi_Timeintervels = global::Build.Many(checkpoints, i => seconds);
+		li.m_TimeBasedInfo.mi_Timeintervels = B.Many(checkpoints, i => seconds);
 		for (int i = 1; i <= checkpoints; i++)
 			Add<LoadTime>(Box("CheckPoint_" + i, li.gameObject, new Vector3(0, 1, i * SegmentLength), new Vector3(12, 6, 2), "Untagged", IgnoreRaycast, true));
 		Destination(li, (checkpoints + 1) * SegmentLength);

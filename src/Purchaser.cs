@@ -52,11 +52,7 @@ public class Purchaser : MonoBehaviour
 		if (index < 5)
 			AdsManager.Instance.AddCoins(coinPacks[index]);
 		else if (index == 5)
-		{
 			PlayerPrefs.SetInt(AdsManager.NoAdsPref, 1);
-			if (Tween_Store.myScript)
-				Tween_Store.myScript.CheckButtonVisibility();
-		}
 		if (index == 6 || index == 8)
 		{
 			if (UpgradeManager.myScript)
@@ -71,5 +67,8 @@ public class Purchaser : MonoBehaviour
 			else
 				PlayerPrefs.SetInt(MyGamePrefs.Unlkd_Missions, 40);
 		}
+		// The store's no-ads and all-bikes buttons stop taking taps once bought.
+		if (index >= 5 && Tween_Store.myScript)
+			Tween_Store.myScript.CheckButtonVisibility();
 	}
 }

@@ -23,6 +23,8 @@ public class SoundBtn : MonoBehaviour
             PlayerPrefs.SetString(SoundString, "On");
         }
         Is_Sound = PlayerPrefs.GetString(SoundString);
+        CheckSound();
+        CheckSoundImage();
     }
 
     public void SoundBtnAct()

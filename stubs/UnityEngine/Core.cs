@@ -36,7 +36,7 @@ namespace UnityEngine
 			return (T)Engine.Instantiate(original, null, false, t?.position, t?.rotation);
 		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Instantiate(original, null, false, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent, true, position, rotation); }
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent, false, position, rotation); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Instantiate(original, parent, false, null, null); }
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -66,7 +66,19 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool IsPrefab { get { return transform.root.gameObject.prefabRoot; } }
-		internal bool Live { get { return !destroyed && activeInHierarchy && !IsPrefab; } }
+		internal bool Live
+		{
+			get
+			{
+				if (destroyed) return false;
+				Transform t = transform;
+				for (; ; t = t.parent)
+				{
+					if (!t.gameObject.active) return false;
+					if (t.parent == null) return !t.gameObject.prefabRoot;
+				}
+			}
+		}
 
 		public void SetActive(bool value)
 		{
@@ -85,8 +97,18 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
+		public T GetComponent<T>()
+		{
+			foreach (Component c in components)
+				if (c is T t && !c.destroyed) return t;
+			return default(T);
+		}
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -122,7 +144,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(g => g.name == name && g.Live); }
 		public static GameObject FindGameObjectWithTag(string tag) { return Engine.objects.FirstOrDefault(g => g.tag == tag && g.Live); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.objects.Where(g => g.tag == tag && g.Live).ToArray(); }
 	}
 
@@ -154,7 +175,6 @@ namespace UnityEngine
 	{
 		internal bool enabledField = true;
 		public bool enabled { get { return enabledField; } set { Engine.SetEnabled(this, value); } }
-		public bool isActiveAndEnabled { get { return enabledField && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -210,7 +230,7 @@ namespace UnityEngine
 		internal static readonly List<KeyValuePair<Object, double>> delayedDestroys = new List<KeyValuePair<Object, double>>();
 		internal static bool deferWake;
 		internal static string pendingLoad;
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		internal static void Clear()
 		{
@@ -221,11 +241,12 @@ namespace UnityEngine
 		// ---- reflection ----
 		internal static MethodInfo Method(Type type, string name)
 		{
-			if (methods.TryGetValue((type, name), out MethodInfo m)) return m;
+			if (!methods.TryGetValue(type, out var byName)) methods[type] = byName = new Dictionary<string, MethodInfo>();
+			if (byName.TryGetValue(name, out MethodInfo m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 					.Where(x => x.Name == name && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-			methods[(type, name)] = m;
+			byName[name] = m;
 			return m;
 		}
 
@@ -559,7 +580,7 @@ namespace UnityEngine
 		static void CallAll(string name)
 		{
 			foreach (Component c in comps.ToArray())
-				if (c is MonoBehaviour && Method(c.GetType(), name) != null && Runs(c)) Call(c, name);
+				if (c is MonoBehaviour m && m.started && Method(c.GetType(), name) != null && Runs(c)) Call(c, name);
 		}
 
 		static void RunStarts()

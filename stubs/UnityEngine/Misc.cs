@@ -16,6 +16,7 @@ namespace UnityEngine
 		public static float time { get { return (float)now; } }
 		public static float deltaTime { get { return EngineHost.FixedStep * timeScale; } }
 		public static float unscaledDeltaTime { get { return EngineHost.FixedStep; } }
+		public static float fixedDeltaTime { get { return EngineHost.FixedStep; } }
 		public static float realtimeSinceStartup { get { return (float)realNow; } }
 		public static int frameCount { get; private set; }
 
@@ -208,7 +209,7 @@ namespace UnityEngine
 			get
 			{
 				BoxCollider box = GetComponent<BoxCollider>();
-				return box != null ? box.bounds : new Bounds(transform.position, transform.lossyScale);
+				return box != null ? box.bounds : BoxCollider.Box(transform, Vector3.zero, Vector3.one);
 			}
 		}
 	}

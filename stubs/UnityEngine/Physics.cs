@@ -9,7 +9,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material;
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 	}
@@ -18,29 +17,27 @@ namespace UnityEngine
 	{
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
-		public override Bounds bounds
+		public override Bounds bounds { get { return Box(transform, center, size); } }
+
+		// The world axis-aligned box around a local box (centre, size) of the transform.
+		internal static Bounds Box(Transform t, Vector3 center, Vector3 size)
 		{
-			get
-			{
-				Vector3 s = transform.lossyScale;
-				Vector3 c = transform.position + transform.rotation * Vector3.Scale(s, center);
-				Vector3 sz = Vector3.Scale(s, size);
-				return new Bounds(c, new Vector3(Mathf.Abs(sz.x), Mathf.Abs(sz.y), Mathf.Abs(sz.z)));
-			}
+			t.World(out Vector3 p, out Quaternion r, out Vector3 s);
+			Vector3 e = Vector3.Scale(s, size) * 0.5f;
+			Vector3 ext = Abs(r * Vector3.right) * Mathf.Abs(e.x) + Abs(r * Vector3.up) * Mathf.Abs(e.y) + Abs(r * Vector3.forward) * Mathf.Abs(e.z);
+			return new Bounds(p + r * Vector3.Scale(s, center), ext * 2f);
 		}
+		static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
 	}
 
 	public class PhysicMaterial : Object { }
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public Vector3 velocity;
+		public bool isKinematic;
 		public readonly List<Vector3> forces = new List<Vector3>();
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { forces.Add(force); }
+		public void AddForce(Vector3 force) { forces.Add(force); }
 	}
 
 	public struct RaycastHit
@@ -49,7 +46,6 @@ namespace UnityEngine
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 		public Transform transform { get { Rigidbody r = collider.attachedRigidbody; return r != null ? r.transform : collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct LayerMask
@@ -58,18 +54,11 @@ namespace UnityEngine
 		public int value { get { return mask; } set { mask = value; } }
 		public static implicit operator int(LayerMask m) { return m.mask; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { mask = v }; }
-		public static int NameToLayer(string name)
-		{
-			int i = System.Array.IndexOf(Physics.layerNames, name);
-			return i;
-		}
-		public static int GetMask(params string[] names) { return names.Select(NameToLayer).Where(l => l >= 0).Aggregate(0, (m, l) => m | 1 << l); }
 	}
 
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		internal static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>(Pairs.Instance);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>(Pairs.Instance);
 
@@ -83,7 +72,13 @@ namespace UnityEngine
 
 		internal static void Clear() { ignored.Clear(); touching.Clear(); }
 
-		static IEnumerable<Collider> Active() { return Engine.colliders.Where(c => c.enabled && !c.destroyed && c.go.Live).ToList(); }
+		static List<Collider> Active()
+		{
+			var list = new List<Collider>();
+			foreach (Collider c in Engine.colliders)
+				if (c.enabled && c.go.Live) list.Add(c);
+			return list;
+		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
 		{
@@ -91,9 +86,9 @@ namespace UnityEngine
 			Vector3 d = direction.normalized;
 			if (d == Vector3.zero) return false;
 			float best = float.PositiveInfinity;
-			foreach (Collider c in Active())
+			foreach (Collider c in Engine.colliders)
 			{
-				if ((layerMask & (1 << c.go.layer)) == 0) continue;
+				if ((layerMask & (1 << c.go.layer)) == 0 || !c.enabled || !c.go.Live) continue;
 				float t = Enter(c.bounds, origin, d);
 				if (t > 0f && t <= maxDistance && t < best)
 				{
@@ -102,10 +97,6 @@ namespace UnityEngine
 				}
 			}
 			return hitInfo.collider != null;
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Raycast(origin, direction, out RaycastHit hit, maxDistance, layerMask);
 		}
 
 		// Distance along the ray to where it enters the box; not positive when it starts inside or misses.
@@ -136,18 +127,18 @@ namespace UnityEngine
 
 		internal static void StepTriggers()
 		{
-			List<Collider> cs = Active().ToList();
+			List<Collider> cs = Active();
 			var live = new HashSet<object>(cs, ReferenceEqualityComparer.Instance);
 			var now = new HashSet<(Collider, Collider)>(Pairs.Instance);
+			Bounds[] box = cs.Select(c => c.bounds).ToArray();
+			Rigidbody[] body = cs.Select(c => c.attachedRigidbody).ToArray();
 			for (int i = 0; i < cs.Count; i++)
 				for (int j = i + 1; j < cs.Count; j++)
 				{
 					Collider a = cs[i], b = cs[j];
 					if (!a.isTrigger && !b.isTrigger) continue;
-					if (a.go == b.go || ignored.Contains((a, b))) continue;
-					Rigidbody ra = a.attachedRigidbody;
-					if (ra != null && ra == b.attachedRigidbody) continue;
-					if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+					if (ReferenceEquals(a.go, b.go) || (body[i] != null && ReferenceEquals(body[i], body[j]))) continue;
+					if (box[i].Intersects(box[j]) && !ignored.Contains((a, b))) now.Add((a, b));
 				}
 			foreach (var p in now)
 				Send(p, touching.Contains(p) || touching.Contains((p.Item2, p.Item1)) ? "OnTriggerStay" : "OnTriggerEnter");

@@ -61,9 +61,19 @@ namespace UnityEngine
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
+		// World position, rotation and (lossy) scale in one walk up the parents.
+		internal void World(out Vector3 pos, out Quaternion rot, out Vector3 scale)
+		{
+			if (parentField == null) { pos = localPosition; rot = localRotation; scale = localScale; return; }
+			parentField.World(out Vector3 pp, out Quaternion pr, out Vector3 ps);
+			pos = pp + pr * Vector3.Scale(ps, localPosition);
+			rot = pr * localRotation;
+			scale = Vector3.Scale(ps, localScale);
+		}
+
 		public Vector3 position
 		{
-			get { return parentField == null ? localPosition : parentField.TransformPoint(localPosition); }
+			get { World(out Vector3 p, out Quaternion r, out Vector3 s); return p; }
 			set { localPosition = parentField == null ? value : parentField.InverseTransformPoint(value); }
 		}
 		public Quaternion rotation
@@ -75,15 +85,10 @@ namespace UnityEngine
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
-		public Vector3 TransformPoint(Vector3 p)
-		{
-			Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, p);
-			return parentField == null ? v : parentField.TransformPoint(v);
-		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			if (parentField != null) p = parentField.InverseTransformPoint(p);
@@ -96,7 +101,6 @@ namespace UnityEngine
 		{
 			position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
 		}
-		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) { Translate(new Vector3(x, y, z), relativeTo); }
 
 		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
 		{
@@ -104,7 +108,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) { Rotate(new Vector3(x, y, z), relativeTo); }
 
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 		public void LookAt(Transform target) { LookAt(target.position); }
