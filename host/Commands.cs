@@ -183,7 +183,7 @@ public static class Commands
 		return "";
 	}
 
-	// Hidden the way the scenes hide things: inactive, scaled to zero, moved far off screen or faded out.
+	// Hidden the way the scenes hide things: inactive, scaled to zero, moved far off screen, a disabled canvas or faded out.
 	static bool Visible(GameObject go, bool all)
 	{
 		if (!go.activeInHierarchy)
@@ -191,7 +191,8 @@ public static class Commands
 		if (all)
 			return true;
 		for (Transform t = go.transform; t != null; t = t.parent)
-			if (t.localScale.x == 0 || t.localScale.y == 0 || Math.Abs(t.localPosition.x) >= 1400)
+			if (t.localScale.x == 0 || t.localScale.y == 0 || Math.Abs(t.localPosition.x) >= 1400 || Math.Abs(t.localPosition.y) >= 1400
+				|| t.GetComponent<Canvas>() != null && !t.GetComponent<Canvas>().enabled)
 				return false;
 		return true;
 	}
