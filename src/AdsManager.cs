@@ -45,12 +45,6 @@ public class AdsManager : MonoBehaviour
 
 	void Awake()
 	{
-		// A copy in a scene loaded later removes itself, so the first one stays.
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 

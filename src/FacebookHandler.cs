@@ -12,11 +12,6 @@ public class FacebookHandler : MonoBehaviour
 
 	void Awake()
 	{
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

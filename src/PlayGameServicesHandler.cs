@@ -21,11 +21,6 @@ public class PlayGameServicesHandler : MonoBehaviour
 
 	void Awake()
 	{
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}

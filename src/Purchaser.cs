@@ -17,11 +17,6 @@ public class Purchaser : MonoBehaviour
 
 	void Awake()
 	{
-		if (Instance != null && Instance != this)
-		{
-			Destroy(gameObject);
-			return;
-		}
 		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
