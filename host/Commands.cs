@@ -70,6 +70,7 @@ public static class Commands
 					result = "";
 					break;
 				case "type": result = TypeInto(a, rest); break;
+				case "slide": return Slide(a);
 				case "quit": return "";
 				default: return "unknown command: " + a[0];
 			}
@@ -180,6 +181,19 @@ public static class Commands
 		if (f == null)
 			return "no input field on an object named " + a[1];
 		f.text = rest.Substring(a[1].Length).Trim();
+		return "";
+	}
+
+	// slide <ObjectName> <value>: the Slider on that object is dragged to the value (kept within its min and
+	// max). No frame runs after it, so the press that follows reads the value, as a touch on the handle does.
+	static string Slide(string[] a)
+	{
+		if (a.Length < 3)
+			return "usage: slide <ObjectName> <value>";
+		Slider s = Find(typeof(Slider)).Cast<Slider>().FirstOrDefault(i => i.gameObject.name == a[1]);
+		if (s == null)
+			return "no slider on an object named " + a[1];
+		s.value = Num(a[2]);
 		return "";
 	}
 

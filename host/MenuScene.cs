@@ -162,7 +162,8 @@ public static class MenuScene
 		mm.Text_Task1 = Build.Text("Text_Task1", taskPanel1);
 		mm.Text_Task2 = Build.Text("Text_Task2", taskPanel2);
 		mm.Task1Strings = Build.Many(40, Task);
-		mm.MissionRewards = Build.Many(40, i => new Vector2(100 + 25 * i, 50 + 10 * i));
+		// The same figures the race scenes' ScoreManager pays, so the list announces what a mission pays.
+		mm.MissionRewards = new ScoreManager().MissionRewards;
 		GameObject missions = Img("Panel_Missions", canvas, 1500);
 		um.AllMissions_ToGoUnlock = Build.Many(40, i => Mission(missions, i + 1));
 		GameObject unlockMissions = Caption(Img("Btn_UnlockAllMissions", canvas), "Unlock All Missions");

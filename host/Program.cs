@@ -9,6 +9,9 @@ public static class Program
 	{
 		EngineHost.PrefsFile = Environment.GetEnvironmentVariable("HOST_PREFS") ?? "playerprefs.txt";
 		EngineHost.LoadPrefs();
+		// HOST_PLATFORM=Android starts it as the phone player (tilt and on-screen buttons ride).
+		if (Enum.TryParse(Environment.GetEnvironmentVariable("HOST_PLATFORM"), out RuntimePlatform platform))
+			Application.platform = platform;
 		Scenes.Register();
 		EngineHost.LoadScene("Menu_MR");
 		EngineHost.Run(1f);

@@ -193,11 +193,11 @@ public class MenuTests
 		EngineHost.Run(1.2f);
 		Assert.Equal("Mission 3", World.Label("Text_MissionNo"));
 		Assert.Equal("Earn 1500 points", World.Label("Text_Task1"));
-		Assert.Equal("Complete the Mission To Get 150 Coins", World.Label("Text_Task2"));
+		Assert.Equal("Complete the Mission To Get 750 Coins", World.Label("Text_Task2"));
 		Assert.Equal(Color.yellow, World.Obj("Mission_3_Title").GetComponent<Text>().color);
 		World.Call("MenuManager.Assign_Level 2");
 		EngineHost.Run(1.2f);
-		Assert.Equal("Complete the Mission To Get 60 Coins", World.Label("Text_Task2"));
+		Assert.Equal("Complete the Mission To Get 50 Coins", World.Label("Text_Task2"));
 		Assert.Equal("High Score\n777", World.Label("Mission_2_HighScore"));
 		Assert.Equal(Color.yellow, World.Obj("Mission_2_Title").GetComponent<Text>().color);
 		Assert.Equal(Color.white, World.Obj("Mission_3_Title").GetComponent<Text>().color);

@@ -107,6 +107,31 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void OnThePhoneTiltAndTheDraggedHandleSteer()
+	{
+		foreach (int steering in new[] { 0, 2 })
+		{
+			World.Start();
+			Application.platform = RuntimePlatform.Android;
+			PlayerPrefs.SetInt(MyGamePrefs.Selected_GameMode, 4);
+			PlayerPrefs.SetInt(MyGamePrefs.SteeringType, steering);
+			EngineHost.LoadScene("City_Day");
+			EngineHost.Run(3.5f);
+			Race.NoTraffic();
+			if (steering == 0)
+				World.Do("tilt -0.5");
+			else
+			{
+				Assert.Equal("no slider on an object named Handle", World.Do("slide Handle -1"));
+				Assert.Equal("", World.Do("slide Slider_Handle -3"));
+				World.Call("BikeControls.Call_TurnFromHandle true");
+			}
+			EngineHost.Run(2f);
+			Assert.True(Bike.transform.position.x < 0, "steering " + steering);
+		}
+	}
+
+	[Fact]
 	public void TheSavedControlSchemePicksTheButtonsAndTheyRide()
 	{
 		World.Start();
