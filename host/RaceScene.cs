@@ -363,7 +363,10 @@ public static class RaceScene
 		ai.mf_avgSpeed = 3;
 		ai.mf_topSpeed = 6;
 		ai.mi_TyreRotationSpeed = 360;
-		ai.mf_rayCasteLength = 1.2f;
+		// Rays from the centre: a car in the next lane is 1.6 away and the road side 1.3 from an outer
+		// lane, both within 3.8; two lanes over (4.2) and the far road side (3.9) are not. Ahead, the
+		// ray leaves the vehicle's own box and sees a vehicle up to 3.8 - length / 2 in front.
+		ai.mf_rayCasteLength = 3.8f;
 		ai.mf_movePathX = Lane;
 		ai.mg_LeftIndicator = Obj("Indicator_L", car, -1, 0.5f, -length / 2, false);
 		ai.mg_RightIndicator = Obj("Indicator_R", car, 1, 0.5f, -length / 2, false);

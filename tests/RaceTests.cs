@@ -197,7 +197,8 @@ public class RaceTests
 	[Fact]
 	public void TrafficSpawnsIntoLanesAheadAndDrives()
 	{
-		Race.Ride(2, seconds: 6.5f);
+		// A free ride sets no way: the traffic asset's one way.
+		Race.Ride(4, seconds: 6.5f);
 		GameObject[] cars = EngineHost.SceneObjects().Where(g => g.activeSelf && g.name.EndsWith("(Clone)") && g.CompareTag("AI_Vehicle")).ToArray();
 		Assert.NotEmpty(cars);
 		foreach (GameObject car in cars)
@@ -206,12 +207,62 @@ public class RaceTests
 			Assert.InRange(car.transform.position.x, -4.2f, 4.2f);
 			Assert.True(car.transform.position.z > Bike.transform.position.z + 30);
 		}
-		float z = cars[0].transform.position.z, lone = World.Obj("AI_LoneCar").transform.position.z;
+		float[] z = cars.Select(c => c.transform.position.z).ToArray();
+		float lone = World.Obj("AI_LoneCar").transform.position.z;
 		EngineHost.Run(1f);
-		Assert.True(cars[0].transform.position.z > z + 5);
+		for (int i = 0; i < cars.Length; i++)
+			Assert.True(cars[i].transform.position.z > z[i] + 5);
 		// The lone car drives too, its wheels turning.
 		Assert.Equal(8f, World.Obj("AI_LoneCar").transform.position.z - lone, 0);
 		Assert.NotEqual(Quaternion.identity, World.Obj("AI_LoneCar").transform.GetChild(0).localRotation);
+	}
+
+	// One pooled car a lane, placed and shown as AIGenerationHandler does, 10 apart so none sees another.
+	static GameObject[] CarInEachLane()
+	{
+		return new[] { -3.9f, -1.3f, 1.3f, 3.9f }.Select((x, i) =>
+		{
+			GameObject car = AIPooling.myScript.GetPooled_AIVehicle();
+			car.transform.position = new Vector3(x, 0.25f, Bike.transform.position.z + 60 + 10 * i);
+			car.SetActive(true);
+			return car;
+		}).ToArray();
+	}
+
+	[Fact]
+	public void InTwoWayTrafficLeftOfTheCentreLineComesTowardTheBikeAndInOneWayNone()
+	{
+		// Endless with the menu's way type 2 runs the asset's two way; a free ride its one way.
+		foreach (int mode in new[] { 2, 4 })
+		{
+			Race.Ride(mode);
+			Race.NoTraffic();
+			GameObject[] cars = CarInEachLane();
+			float[] z = cars.Select(c => c.transform.position.z).ToArray();
+			EngineHost.Run(1f);
+			for (int i = 0; i < cars.Length; i++)
+				Assert.Equal(mode == 2 && i < 2, cars[i].transform.position.z < z[i]);
+		}
+	}
+
+	[Fact]
+	public void ALaneChangeEndsOneLaneOverForCarsOfBothDirections()
+	{
+		foreach (float side in new[] { -1f, 1f })
+		{
+			Race.Ride(2);
+			Race.NoTraffic();
+			// A parked car beside it on the centre line's other side: its rays find only that side
+			// taken, so it moves out a lane.
+			Race.Car(-side * 1.3f, 40);
+			GameObject car = (GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(side * 1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
+			EngineHost.Frame();
+			AIHandler ai = car.GetComponent<AIHandler>();
+			Assert.Equal(side < 0 ? AIHandler.e_IndicatorState.Left : AIHandler.e_IndicatorState.Right, ai.m_IndicatorState);
+			EngineHost.Run(4.5f);
+			Assert.Equal(AIHandler.e_IndicatorState.None, ai.m_IndicatorState);
+			Assert.Equal(side * 3.9f, car.transform.position.x, 0.1f);
+		}
 	}
 
 	[Fact]

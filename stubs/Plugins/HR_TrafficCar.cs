@@ -1,7 +1,9 @@
-// Stand-in for the highway-traffic asset's traffic car: while the game has started it drives along
-// its own forward at maximumSpeed (km/h, 1 unit = 1 m; 0 stops it), and ChangeLines moves it one
-// lane aside, staying on its side of the road (x 0 is the centre line): an inner lane moves out,
-// an outer lane moves in.
+// Stand-in for the highway-traffic asset's traffic car: while the game has started it drives at
+// maximumSpeed (km/h, 1 unit = 1 m; 0 stops it) along its own forward or, in two way (the handler's
+// way mode 1), toward the player (along -z) when it came into play left of the centre line (x 0).
+// It keeps its rotation either way, so AIHandler's lane changes, made in the car's own frame and
+// ended by world x, end one lane over for cars of both directions. ChangeLines moves it one lane
+// aside, staying on its side of the road: an inner lane moves out, an outer lane moves in.
 using UnityEngine;
 
 public class HR_TrafficCar : MonoBehaviour
@@ -12,11 +14,17 @@ public class HR_TrafficCar : MonoBehaviour
 
 	internal float startSpeed;
 	float targetX;
-	bool changingLane;
+	bool changingLane, oncoming;
 
 	void Start()
 	{
 		startSpeed = maximumSpeed;
+	}
+
+	void OnEnable()
+	{
+		HR_GamePlayHandler handler = HR_GamePlayHandler.Instance;
+		oncoming = handler != null && handler.wayMode == 1 && transform.position.x < 0f;
 	}
 
 	void Update()
@@ -24,7 +32,7 @@ public class HR_TrafficCar : MonoBehaviour
 		HR_GamePlayHandler handler = HR_GamePlayHandler.Instance;
 		if (handler != null && !handler.gameStarted)
 			return;
-		transform.Translate(Vector3.forward * maximumSpeed / 3.6f * Time.deltaTime);
+		transform.Translate((oncoming ? Vector3.back : transform.forward) * maximumSpeed / 3.6f * Time.deltaTime, Space.World);
 		if (changingLane)
 		{
 			// A lane change takes one second.
@@ -45,9 +53,11 @@ public class HR_TrafficCar : MonoBehaviour
 		changingLane = true;
 	}
 
-	// Back into play after the pool realigns it: moving again and not yet overtaken.
+	// Back into play after the pool realigns it: moving again, its direction by its lane, and not yet
+	// overtaken.
 	internal void ResetForLane()
 	{
+		OnEnable();
 		maximumSpeed = startSpeed;
 		mb_overtakeDone = false;
 		changingLane = false;

@@ -1,8 +1,8 @@
 // Stand-in for the highway-traffic asset's traffic pool: ReAlignTraffic puts every traffic car in
 // play back on the road ahead of the player, each keeping its lane (its x), one after another
-// from distanceAhead at spacing apart; in two way, cars left of the centre line (x < 0) face the
-// player, the others drive away from it. The player is the player field, or else the object
-// tagged "Player".
+// from distanceAhead at spacing apart, unturned; in two way, cars left of the centre line (x < 0)
+// come toward the player, the others drive away from it (HR_TrafficCar). The player is the player
+// field, or else the object tagged "Player".
 using UnityEngine;
 
 public class HR_TrafficPooling : MonoBehaviour
@@ -28,14 +28,12 @@ public class HR_TrafficPooling : MonoBehaviour
 				return;
 			target = tagged.transform;
 		}
-		HR_GamePlayHandler handler = HR_GamePlayHandler.Instance;
-		bool twoWay = handler != null && handler.wayMode == 1;
 		HR_TrafficCar[] cars = FindObjectsOfType<HR_TrafficCar>();
 		for (int i = 0; i < cars.Length; i++)
 		{
 			Transform car = cars[i].transform;
 			car.position = new Vector3(car.position.x, car.position.y, target.position.z + distanceAhead + i * spacing);
-			car.rotation = Quaternion.Euler(0f, twoWay && car.position.x < 0f ? 180f : 0f, 0f);
+			car.rotation = Quaternion.identity;
 			cars[i].ResetForLane();
 		}
 	}
