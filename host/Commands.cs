@@ -211,7 +211,7 @@ public static class Commands
 		return true;
 	}
 
-	// show [all]: the scene name and every visible text, fill and slider, then the GUI labels of the last frame.
+	// show [all]: the scene name and every visible text, fill, slider and playing sound, then the GUI labels of the last frame.
 	static string Show(bool all)
 	{
 		StringBuilder sb = new StringBuilder("scene: " + EngineHost.CurrentScene);
@@ -240,6 +240,9 @@ public static class Commands
 			InputField f = go.GetComponent<InputField>();
 			if (f != null)
 				Line(sb, go.name, "input \"" + f.text + "\"");
+			AudioSource au = go.GetComponent<AudioSource>();
+			if (au != null && au.isPlaying)
+				Line(sb, go.name, "playing, volume " + au.volume.ToString("0.00", Inv));
 		}
 		foreach (string label in EngineHost.GUILabels)
 			Line(sb, "gui", label);

@@ -17,7 +17,7 @@ public static class MenuScene
 
 	public static void Create()
 	{
-		KeptObjects();
+		KeptObjects(true);
 
 		GameObject canvas = Build.Obj("Canvas_Menu");
 		Build.Add<Canvas>(canvas);
@@ -289,8 +289,9 @@ public static class MenuScene
 		Build.Add<InputFromUser>(pickup).mainInputField = Build.Add<InputField>(pickup);
 	}
 
-	// The services and sounds are kept across scenes (DontDestroyOnLoad); made only when missing.
-	public static void KeptObjects()
+	// The services and sounds are kept across scenes (DontDestroyOnLoad); made only when missing, but
+	// the menu scene holds the sounds, so they are made on each visit to it (SoundsManager keeps the first).
+	public static void KeptObjects(bool soundsInScene = false)
 	{
 		if (!Has<AdsManager>())
 		{
@@ -304,7 +305,7 @@ public static class MenuScene
 			Build.Add<PlayGameServicesHandler>(Build.Obj("PlayGameServicesHandler"));
 		if (!Has<FacebookHandler>())
 			Build.Add<FacebookHandler>(Build.Obj("FacebookHandler"));
-		if (!Has<SoundsManager>())
+		if (soundsInScene || !Has<SoundsManager>())
 		{
 			GameObject go = Build.Obj("SoundsManager");
 			SoundsManager sm = Build.Add<SoundsManager>(go);

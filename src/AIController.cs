@@ -39,8 +39,7 @@ public class AIController : MonoBehaviour
     }
 	void Start ()
     {
-        // Runs every 0.01 s after a 1 s delay, independent of frame rate, yet still scales by
-        // Time.deltaTime.
+        // Runs every 0.01 s after a 1 s delay, independent of frame rate.
         InvokeRepeating("AIMovement", 1f, 0.01f);              
 
         foreach (Transform child in this.gameObject.transform)
@@ -59,13 +58,14 @@ public class AIController : MonoBehaviour
 
     private void AIMovement()
     {
-        transform.Translate(Vector3.forward * mf_Speed * Time.deltaTime);
+        // Each call is one 0.01 s repeat, however many run a frame.
+        transform.Translate(Vector3.forward * mf_Speed * 0.01f);
 
         for (int i = 0; i < Tyre_obj.Count; i++)
         {
             // Spins each tagged wheel about its local x axis at mi_TyreRotationSpeed degrees per
             // second.
-            Tyre_obj[i].transform.Rotate(new Vector3(mi_TyreRotationSpeed * Time.deltaTime, 0, 0), Space.Self);
+            Tyre_obj[i].transform.Rotate(new Vector3(mi_TyreRotationSpeed * 0.01f, 0, 0), Space.Self);
         }
 
         if (mb_EnableRay)

@@ -70,9 +70,8 @@ public class AIGenerationHandler : MonoBehaviour
         Scaledval = (Rawval - BikeManager.myScript.Speed_Minimum * 4) * (MaxSpawnDelay - MinSpawnDelay)
             / ((BikeManager.myScript.Speed_Minimum + BikeManager.myScript.Speed_Max) * 4 + 1 - BikeManager.myScript.Speed_Minimum * 4) + MinSpawnDelay;
 
-        // Any result below MaxSpawnDelay becomes MaxSpawnDelay, so the returned delay is never
-        // below it.
-        if (Scaledval < MaxSpawnDelay)
+        // Above the top speed (nitro) the result would pass MaxSpawnDelay, so it is kept at it.
+        if (Scaledval > MaxSpawnDelay)
         {
             return Scaledval = MaxSpawnDelay;
         }
@@ -201,7 +200,9 @@ public class AIGenerationHandler : MonoBehaviour
             PooledAI.transform.GetComponent<AIHandler>().m_IndicatorState = AIHandler.e_IndicatorState.None;
         }
 
-        Invoke("GenerateAI", 0.01f);
+        // The next pair comes after the speed-scaled delay, as the other spawners wait.
+        SpawnDelay = ReScaleSpawnDelay(BikeManager.myScript.BikeCurrentSpeed);
+        Invoke("GenerateAI", SpawnDelay);
     }
 
     public void AI_4_Lane_DelayUp()
@@ -223,7 +224,7 @@ public class AIGenerationHandler : MonoBehaviour
 
             PooledAI.transform.rotation = Quaternion.Euler(0, 0, 0);
             PooledAI.SetActive(true);
-            PooledAI.transform.GetComponent<AIHandler>().mi_CurrentLaneIndex = Random_Index;
+            PooledAI.transform.GetComponent<AIHandler>().mi_CurrentLaneIndex = i;
         }
 
         Invoke("GenerateAI", 0.01f);

@@ -162,11 +162,15 @@ public class AIHandler : MonoBehaviour
                     {
                         m_IndicatorState = e_IndicatorState.Left;
                         mb_randomChangeLane = false;
+                        mv_changeFromPosi = transform.position;
+                        mv_changeFromPosi.x -= mf_movePathX;
                     }
                     else
                     {
                         m_IndicatorState = e_IndicatorState.Right;
                         mb_randomChangeLane = false;
+                        mv_changeFromPosi = transform.position;
+                        mv_changeFromPosi.x += mf_movePathX;
                     }
                 }
             }

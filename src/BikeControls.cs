@@ -446,8 +446,8 @@ public class BikeControls : MonoBehaviour
     void FixedUpdate()
     {
         // Type 1 acceleration holds the throttle every physics step, which also re-checks
-        // Is_HittingSides each step.
-        if (AccelarationType == 1)
+        // Is_HittingSides each step; as in Update, only while a bike exists.
+        if (AccelarationType == 1 && BikeManager.myScript != null)
         {
             Call_Acceleration(true);
            

@@ -170,7 +170,7 @@ public class BikeManager : MonoBehaviour// Main Script
                     float _Brake = 0;
                     if (_Brake < BrakeSensivity)
                         _Brake += 0.2f * Time.deltaTime * 35 * mf_pickupValue;
-                    BikeControls.myScript.AccelInputValue -= _Brake;
+                    BikeControls.myScript.AccelInputValue = Mathf.Max(0, BikeControls.myScript.AccelInputValue - _Brake);
 
                     // While braking, the bike model slides back a little each frame, down to
                     // -BikeBrakeEfectDist. SetMyBikePos later eases it back to 0.
@@ -578,18 +578,17 @@ public class BikeManager : MonoBehaviour// Main Script
         if (Is_AtHighSpeed)
         {
             HighSpeedTimeInSec += Time.deltaTime;
-            // Whole seconds are rounded up before splitting into minutes and seconds, so 59.2 s
-            // shows as 01:00 in minute form.
-            min = Mathf.CeilToInt(HighSpeedTimeInSec) / 60;
-            sec = Mathf.CeilToInt(HighSpeedTimeInSec) % 60;
-            MilliSec = Mathf.CeilToInt(HighSpeedTimeInSec * 1000) % 100;
+            // Whole seconds, then hundredths in two digits: 59.2 s shows as 59:20s.
+            min = Mathf.FloorToInt(HighSpeedTimeInSec) / 60;
+            sec = Mathf.FloorToInt(HighSpeedTimeInSec) % 60;
+            MilliSec = Mathf.FloorToInt(HighSpeedTimeInSec * 100) % 100;
             if (min <= 0)
             {
-                BikeControls.myScript.Text_HighSpeedTime.text = string.Empty + sec.ToString("00") + ":" + MilliSec.ToString("0") + "s";
+                BikeControls.myScript.Text_HighSpeedTime.text = string.Empty + sec.ToString("00") + ":" + MilliSec.ToString("00") + "s";
             }
             else
             {
-                BikeControls.myScript.Text_HighSpeedTime.text = string.Empty + min.ToString("00") + ":" + sec.ToString("00") + ":" + MilliSec.ToString("0") + "s";
+                BikeControls.myScript.Text_HighSpeedTime.text = string.Empty + min.ToString("00") + ":" + sec.ToString("00") + ":" + MilliSec.ToString("00") + "s";
             }
         }
     }
@@ -598,16 +597,16 @@ public class BikeManager : MonoBehaviour// Main Script
         if (Is_AtOppDirection)
         {
             OppTimeInSec += Time.deltaTime;
-            Oppmin = Mathf.CeilToInt(OppTimeInSec) / 60;
-            OppSec = Mathf.CeilToInt(OppTimeInSec) % 60;
-            OppMilliSec = Mathf.CeilToInt(OppTimeInSec * 1000) % 100;
+            Oppmin = Mathf.FloorToInt(OppTimeInSec) / 60;
+            OppSec = Mathf.FloorToInt(OppTimeInSec) % 60;
+            OppMilliSec = Mathf.FloorToInt(OppTimeInSec * 100) % 100;
             if (Oppmin <= 0)
             {
-                BikeControls.myScript.Text_OppDistance.text = string.Empty + OppSec.ToString("00") + ":" + OppMilliSec.ToString("0") + "s";
+                BikeControls.myScript.Text_OppDistance.text = string.Empty + OppSec.ToString("00") + ":" + OppMilliSec.ToString("00") + "s";
             }
             else
             {
-                BikeControls.myScript.Text_OppDistance.text = string.Empty + Oppmin.ToString("00") + ":" + OppSec.ToString("00") + ":" + OppMilliSec.ToString("0") + "s";
+                BikeControls.myScript.Text_OppDistance.text = string.Empty + Oppmin.ToString("00") + ":" + OppSec.ToString("00") + ":" + OppMilliSec.ToString("00") + "s";
             }
         }
     }
@@ -766,7 +765,7 @@ public class BikeManager : MonoBehaviour// Main Script
                 float Val = Random.Range(0.8f, 2.0f);
                 float Val2 = Random.Range(0, 360);
                 Tween_LC.myScript.GlassCrack.gameObject.transform.localScale = new Vector3(Val, Val, Val);
-                Tween_LC.myScript.GlassCrack.gameObject.transform.localRotation = new Quaternion(0, 0, Val2, 0);
+                Tween_LC.myScript.GlassCrack.gameObject.transform.localRotation = Quaternion.Euler(0, 0, Val2);
                 Tween_LC.myScript.GlassCrack.gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x * 30, 0, 0);
                 AlphaScript.AlphFade(Tween_LC.myScript.GlassCrack.gameObject, 1.0f, 0.0f, 0.0f, iTween.EaseType.linear, true);
                 GameManager.myScript.Invoke("LevelFail_In", 2);

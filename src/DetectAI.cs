@@ -43,8 +43,9 @@ public class DetectAI : MonoBehaviour
         {
 
             Debug.DrawRay(transform.position, transform.forward);
-            // Distance bands: 8 to 10 drops Speed_Up by 10, 8 or less by 20, beyond 10 up to the
-            // 50 ray length restores the baseline. With a baseline of 60 that gives 50, 40 and 60.
+            // Distance bands: 8 to 10 drops Speed_Up by 10, 8 or less by 20, beyond 10 (or no hit
+            // within the 50 ray length) restores the baseline. With a baseline of 60 that gives 50,
+            // 40 and 60.
             if ((AI_hit.distance < 10) && (AI_hit.distance > 8))
             {
                 BikeManager.myScript.Speed_Up = TempSpeed - 10f;
@@ -58,6 +59,10 @@ public class DetectAI : MonoBehaviour
                 BikeManager.myScript.Speed_Up = TempSpeed;
             }
 
+        }
+        else
+        {
+            BikeManager.myScript.Speed_Up = TempSpeed;
         }
     }
     /// <summary>

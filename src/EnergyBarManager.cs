@@ -79,7 +79,6 @@ public class EnergyBarManager : MonoBehaviour
                 {
                     PrevSeconds = PrevSeconds - TumeForEnergyFill;
                     HealthBar_Count = HealthBar_Count + 1;
-                    PlayerPrefs.SetInt(MyGamePrefs.PlayerEnergy, HealthBar_Count);
                     if(PrevSeconds < TumeForEnergyFill)
                     {
                         Is_Start = true;
@@ -91,11 +90,12 @@ public class EnergyBarManager : MonoBehaviour
         {
             Is_Start = true;
         }
-        // Clamps to TotalEnergy because the offline loop can overshoot the cap.
+        // Clamps to TotalEnergy because the offline loop can overshoot the cap, then saves the count.
         if(HealthBar_Count >= TotalEnergy)
         {
             HealthBar_Count = TotalEnergy;
         }
+        PlayerPrefs.SetInt(MyGamePrefs.PlayerEnergy, HealthBar_Count);
 
         SetBarValue(HealthBar_Count);
     }
@@ -169,14 +169,15 @@ public class EnergyBarManager : MonoBehaviour
 
                 HealthBar_Count ++;
                 PlayerPrefs.SetInt(MyGamePrefs.PlayerEnergy, HealthBar_Count);
+                PlayerPrefs.SetString(MyGamePrefs.EnergyTime, System.DateTime.Now.ToBinary().ToString());
             }
         }
     }
 
     void OnApplicationQuit()
     {
-        // The time is saved only on quit, so time spent after a suspend without a quit is measured
-        // from the older stamp.
+        // The time is saved at each refill and on quit, so a relaunch after the app was killed
+        // measures from the last refill.
         PlayerPrefs.SetString(MyGamePrefs.EnergyTime, System.DateTime.Now.ToBinary().ToString());
     }
 

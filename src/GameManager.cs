@@ -607,18 +607,17 @@ public class GameManager : MonoBehaviour
 			// this class.
 			HighSpeedTimeInSec += Time.deltaTime;
 
-			min = Mathf.CeilToInt(HighSpeedTimeInSec) / 60;
-			sec = Mathf.CeilToInt(HighSpeedTimeInSec) % 60;
-			// Milliseconds are taken mod 100 and printed without padding: 2.345 s gives 2345 % 100
-			// = 45.
-			MilliSec = Mathf.CeilToInt(HighSpeedTimeInSec * 1000) % 100;
+			min = Mathf.FloorToInt(HighSpeedTimeInSec) / 60;
+			sec = Mathf.FloorToInt(HighSpeedTimeInSec) % 60;
+			// Hundredths of a second, two digits: 2.345 s shows as 02:34s.
+			MilliSec = Mathf.FloorToInt(HighSpeedTimeInSec * 100) % 100;
 			if (min <= 0)
 			{
-				HighSpeedText.text = string.Empty + sec.ToString("00") + ":" + MilliSec.ToString("0") + "s";
+				HighSpeedText.text = string.Empty + sec.ToString("00") + ":" + MilliSec.ToString("00") + "s";
 			}
 			else
 			{
-				HighSpeedText.text = string.Empty + min.ToString("00") + ":" + sec.ToString("00") + ":" + MilliSec.ToString("0") + "s";
+				HighSpeedText.text = string.Empty + min.ToString("00") + ":" + sec.ToString("00") + ":" + MilliSec.ToString("00") + "s";
 			}
 		}
 	}
@@ -782,10 +781,11 @@ public class GameManager : MonoBehaviour
 			if (Selected_GameMode == 1 || Selected_GameMode == 5)
 				LevelManager.myScript.LevelObjs[LevelManager.myScript.Selected_Mission - 1].GetComponent<Level_Info>().Check_MissionStatus_Combo(Count_Combo);
 			GameScore = GameScore + (Temp_NearMiss * 100);
+			Count_TempTemp = 0;
 		}
 		else
 		{
-			// Otherwise Count_TempTemp calls are paid at 100 each and the count resets.
+			// Otherwise Count_TempTemp calls are paid at 100 each and the count resets, as after a combo.
 			GameScore = GameScore + (Count_TempTemp * 100);
 			Count_TempTemp = 0;
 		}

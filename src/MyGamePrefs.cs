@@ -29,7 +29,7 @@ public class MyGamePrefs : MonoBehaviour
 
 	public static string Selected_DailyMission = "Selected_DailyMissionC";
 
-	public static string Selected_RoadWay = "Selected_DailyMissionC";
+	public static string Selected_RoadWay = "Selected_RoadWayC";
 
 	public static string Selected_Glove = "Selected_GloveD";
 

@@ -247,18 +247,18 @@ public class PoliceChaseHandler : MonoBehaviour
         if (mb_PCRight == true)
         {
             // Moves at 7 units per second toward 2 units beside and 5 ahead of the player, turning
-            // to cut across its path.
+            // to cut across its path; each step is one 0.01 s repeat, however many run a frame.
             mg_PoliceVehicle.transform.position = Vector3.MoveTowards(mg_PoliceVehicle.transform.position,
-                new Vector3(BikeManager.myScript.MyPlayer.transform.position.x + 2, BikeManager.myScript.MyPlayer.transform.position.y, BikeManager.myScript.MyPlayer.transform.position.z + 5f), 7 * Time.deltaTime);
+                new Vector3(BikeManager.myScript.MyPlayer.transform.position.x + 2, BikeManager.myScript.MyPlayer.transform.position.y, BikeManager.myScript.MyPlayer.transform.position.z + 5f), 7 * 0.01f);
             mg_PoliceVehicle.transform.localRotation = Quaternion.Slerp(mg_PoliceVehicle.transform.localRotation,
-                Quaternion.Euler(mg_PoliceVehicle.transform.localEulerAngles.x, -60, mg_PoliceVehicle.transform.localEulerAngles.z), Time.deltaTime * 3.5f);
+                Quaternion.Euler(mg_PoliceVehicle.transform.localEulerAngles.x, -60, mg_PoliceVehicle.transform.localEulerAngles.z), 0.01f * 3.5f);
         }
         else
         {
             mg_PoliceVehicle.transform.position = Vector3.MoveTowards(mg_PoliceVehicle.transform.position,
-               new Vector3(BikeManager.myScript.MyPlayer.transform.position.x - 2, BikeManager.myScript.MyPlayer.transform.position.y, BikeManager.myScript.MyPlayer.transform.position.z + 5f), 7 * Time.deltaTime);
+               new Vector3(BikeManager.myScript.MyPlayer.transform.position.x - 2, BikeManager.myScript.MyPlayer.transform.position.y, BikeManager.myScript.MyPlayer.transform.position.z + 5f), 7 * 0.01f);
             mg_PoliceVehicle.transform.localRotation = Quaternion.Slerp(mg_PoliceVehicle.transform.localRotation,
-                Quaternion.Euler(mg_PoliceVehicle.transform.localEulerAngles.x, 50, mg_PoliceVehicle.transform.localEulerAngles.z), Time.deltaTime * 3.5f);
+                Quaternion.Euler(mg_PoliceVehicle.transform.localEulerAngles.x, 50, mg_PoliceVehicle.transform.localEulerAngles.z), 0.01f * 3.5f);
         }
         // Rescheduled each tick, so these keep firing while the car moves; LevelFail's state check
         // makes repeats harmless.

@@ -110,10 +110,9 @@ public class ScoreManager : MonoBehaviour
             {
                 if (GameManager.myScript.Selected_GameMode ==1)
                 {
-                    // Unlkd_Missions holds the next locked mission number, so mission == unlocked
-                    // - 1 means replaying the latest cleared mission and earns only the y reward;
-                    // any other mission gets x.
-                    if (PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) - 1 == LevelManager.myScript.Selected_Mission)
+                    // Unlkd_Missions holds the next mission to clear, so a mission below it is a
+                    // replay of a cleared one and earns only the y reward; the newest one gets x.
+                    if (PlayerPrefs.GetInt(MyGamePrefs.Unlkd_Missions) - 1 >= LevelManager.myScript.Selected_Mission)
                     {
                         Text_MissionAcc.text = "OK";
                         CoinsMA = (int)MissionRewards[LevelManager.myScript.Selected_Mission-1].y;

@@ -9,9 +9,13 @@ public class SoundsManager : MonoBehaviour
     public AudioClip[] CountSounds;
     private void Awake()
     {
+        // Kept across scene loads; the copy in a scene visited again goes, so one set of sounds plays.
+        if (myScript != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         myScript = this;
-        // Kept across scene loads; a copy in each loaded scene also survives and takes over
-        // myScript.
         DontDestroyOnLoad(gameObject);
     }
     public void StopAllSounds()

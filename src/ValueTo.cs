@@ -54,14 +54,15 @@ public class ValueTo : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stops playback only when the fade ended at zero volume or below. The added component is not
-	/// removed here.
+	/// Stops playback only when the fade ended at zero volume or below, and removes the added
+	/// component as TargetReached does.
 	/// </summary>
 	public void VolumeReached()
 	{
 		if (gameObject.GetComponent<AudioSource> () != null && gameObject.GetComponent <AudioSource>().volume <= 0){
 			gameObject.GetComponent<AudioSource> ().Stop ();
 		}
+		TargetReached ();
 
 	}
 

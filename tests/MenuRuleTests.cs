@@ -62,6 +62,7 @@ public class MenuRuleTests
 		PlayerPrefs.SetInt(MyGamePrefs.PlayerEnergy, 1);
 		Reload();
 		Assert.Equal(shown, World.Label("Text_Energy"));
+		Assert.Equal(shown[0] - '0', PlayerPrefs.GetInt(MyGamePrefs.PlayerEnergy));
 		Assert.Equal((shown[0] - '0') / 5f, World.Obj("EnergyBar").GetComponent<Image>().fillAmount, 3);
 	}
 

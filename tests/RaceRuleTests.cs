@@ -1,6 +1,7 @@
 // The rules the race jobs rest on: unlocks and rewards, the coin formula, combos, time up by mode,
 // the chase slider, steering clamps, the tile cycle, the spawn delay and the crash thresholds.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,10 +12,11 @@ public class RaceRuleTests
 	static GameManager Gm { get { return Race.Gm; } }
 
 	// The newest unlocked mission pays its first-clear reward (x) and moves the unlock on; replaying
-	// the latest cleared one pays y and lowers nothing; daily missions pay their reward and advance.
+	// a cleared one pays y and lowers nothing; daily missions pay their reward and advance.
 	[Theory]
 	[InlineData(1, 2, 2, 3, "YES", 500)]
 	[InlineData(1, 3, 2, 3, "OK", 50)]
+	[InlineData(1, 5, 2, 5, "OK", 50)]
 	[InlineData(5, 3, 3, 4, "YES", 1500)]
 	public void ACompletedMissionUnlocksOnlyForwardAndPaysItsReward(int mode, int unlocked, int mission, int after, string acc, int reward)
 	{
@@ -167,12 +169,30 @@ public class RaceRuleTests
 	}
 
 	[Theory]
-	[InlineData(29f, 1.5f)]
-	[InlineData(200f, 2.62f)]
-	public void SpawnDelayNeverDropsBelowTheMaximum(float speed, float delay)
+	[InlineData(29f, 0.51f)]
+	[InlineData(200f, 1.5f)]
+	public void SpawnDelayFollowsTheSpeedUpToTheMaximum(float speed, float delay)
 	{
 		Race.Ride(2, seconds: 0.5f);
 		Assert.Equal(delay, World.Find<AIGenerationHandler>().ReScaleSpawnDelay(speed), 2);
+	}
+
+	// The two-lane serial spawner places a pair, then waits the spawn delay for the next.
+	[Fact]
+	public void TheSerialSpawnerPlacesAPairEachSpawnDelay()
+	{
+		Race.Ride(4, seconds: 0.5f);
+		AIGenerationHandler gen = World.Find<AIGenerationHandler>();
+		gen.m_WayMode = AIGenerationHandler.e_WayMode.Two_Way;
+		int Cars() { return EngineHost.SceneObjects().Count(g => g.activeSelf && g.CompareTag("AI_Vehicle") && g.name.EndsWith("(Clone)")); }
+		while (Cars() == 0)
+			EngineHost.Frame();
+		Assert.Equal(2, Cars());
+		Assert.Equal(gen.ReScaleSpawnDelay(Bike.BikeCurrentSpeed), gen.SpawnDelay);
+		EngineHost.Run(gen.SpawnDelay - 0.05f);
+		Assert.Equal(2, Cars());
+		EngineHost.Run(0.1f);
+		Assert.Equal(4, Cars());
 	}
 
 	[Theory]

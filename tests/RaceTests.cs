@@ -258,6 +258,18 @@ public class RaceTests
 		}
 	}
 
+	// Marked for a random lane change, a car alone moves one lane over.
+	[Fact]
+	public void ARandomLaneChangeEndsOneLaneOver()
+	{
+		Race.Ride(2);
+		Race.NoTraffic();
+		GameObject car = (GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
+		car.GetComponent<AIHandler>().m_IndicatorState = AIHandler.e_IndicatorState.Random;
+		EngineHost.Run(4.5f);
+		Assert.Equal(2.6f, System.Math.Abs(car.transform.position.x - 1.3f), 1);
+	}
+
 	[Fact]
 	public void NearMissesPopUpAndMakeACombo()
 	{
@@ -499,6 +511,9 @@ public class RaceTests
 		{
 			EngineHost.Run(1.5f);
 			Assert.Equal(garage ? 1f : 0f, Race.Scale("Panel_BikeDetails"));
+			// The menu's own SoundsManager goes: the kept one stops the race music.
+			Assert.Single(EngineHost.SceneObjects(), g => g.GetComponent<SoundsManager>() != null);
+			Assert.False(SoundsManager.myScript.Sound_PlayBg.GetComponent<AudioSource>().isPlaying);
 		}
 	}
 

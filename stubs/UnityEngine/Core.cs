@@ -511,11 +511,14 @@ namespace UnityEngine
 		}
 
 		// ---- invokes and coroutines ----
+		// As in Unity, a repeat shorter than the frame runs as often as it fell due (0.01 s twice in
+		// a 0.02 s frame); what an invoked method schedules waits for a later frame.
 		static void RunInvokes()
 		{
-			foreach (Invocation inv in invokes.Where(i => i.due <= Time.now + 1e-6).OrderBy(i => i.due).ToList())
+			List<Invocation> due = invokes.Where(i => i.due <= Time.now + 1e-6).ToList();
+			Invocation inv;
+			while ((inv = due.Where(i => invokes.Contains(i) && i.due <= Time.now + 1e-6).OrderBy(i => i.due).FirstOrDefault()) != null)
 			{
-				if (!invokes.Contains(inv)) continue;
 				if (inv.rate > 0f) inv.due += inv.rate;
 				else invokes.Remove(inv);
 				if (!inv.target.destroyed) Call(inv.target, inv.method);

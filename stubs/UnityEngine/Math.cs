@@ -180,6 +180,7 @@ namespace UnityEngine
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Ceil(float v) { return (float)Math.Ceiling(v); }
 		public static int CeilToInt(float v) { return (int)Math.Ceiling(v); }
+		public static int FloorToInt(float v) { return (int)Math.Floor(v); }
 		public static float Floor(float v) { return (float)Math.Floor(v); }
 		public static float Sign(float v) { return v >= 0f ? 1f : -1f; }
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
