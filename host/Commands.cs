@@ -211,7 +211,8 @@ public static class Commands
 		return true;
 	}
 
-	// show [all]: the scene name and every visible text, fill, slider and playing sound, then the GUI labels of the last frame.
+	// show [all]: the scene name and every visible text, fill and slider, the music playing (the looped sounds;
+	// the effects have no clip to end), then the GUI labels of the last frame.
 	static string Show(bool all)
 	{
 		StringBuilder sb = new StringBuilder("scene: " + EngineHost.CurrentScene);
@@ -241,7 +242,7 @@ public static class Commands
 			if (f != null)
 				Line(sb, go.name, "input \"" + f.text + "\"");
 			AudioSource au = go.GetComponent<AudioSource>();
-			if (au != null && au.isPlaying)
+			if (au != null && au.loop && au.isPlaying)
 				Line(sb, go.name, "playing, volume " + au.volume.ToString("0.00", Inv));
 		}
 		foreach (string label in EngineHost.GUILabels)

@@ -41,7 +41,8 @@ public class PlayAreaManager : MonoBehaviour
     {
         myScript = this;
 
-        // The opposite-side panel starts hidden and is brought in only by OppSide_In.
+        // The opposite-side panel starts hidden; GameManager.Check_WayMode shows it in two way, where
+        // OppSide_In and OppSide_Out move it in and out.
         Panel_OppSide.gameObject.SetActive(false);
     }
     // Use this for initialization
