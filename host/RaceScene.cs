@@ -302,8 +302,8 @@ public static class RaceScene
 	{
 		AIGenerationHandler gen = Add<AIGenerationHandler>(B.Obj("AIGenerationHandler"));
 		gen.m_WayMode = AIGenerationHandler.e_WayMode.One_Way;
-		gen.MinSpawnDelay = 0.5f;
-		gen.MaxSpawnDelay = 1.5f;
+		gen.MinSpawnDelay = 1.5f;
+		gen.MaxSpawnDelay = 3f;
 		gen.Min_State_Set_Delay = 5;
 		gen.Max_State_Set_Delay = 10;
 		// The camera looks down at the bike from behind; children undo that tilt so the areas sit

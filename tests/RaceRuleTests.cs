@@ -169,8 +169,8 @@ public class RaceRuleTests
 	}
 
 	[Theory]
-	[InlineData(29f, 0.51f)]
-	[InlineData(200f, 1.5f)]
+	[InlineData(29f, 1.52f)]
+	[InlineData(200f, 3f)]
 	public void SpawnDelayFollowsTheSpeedUpToTheMaximum(float speed, float delay)
 	{
 		Race.Ride(2, seconds: 0.5f);

@@ -223,14 +223,9 @@ public class RaceTests
 		{
 			Race.Ride(mode);
 			Race.NoTraffic();
-			// One pooled car a lane, placed and shown as AIGenerationHandler does, 10 apart so none sees another.
+			// One new car a lane (a pooled one may still be in a manoeuvre from the ride), 10 apart so none sees another.
 			GameObject[] cars = new[] { -3.9f, -1.3f, 1.3f, 3.9f }.Select((x, i) =>
-			{
-				GameObject car = AIPooling.myScript.GetPooled_AIVehicle();
-				car.transform.position = new Vector3(x, 0.25f, Bike.transform.position.z + 60 + 10 * i);
-				car.SetActive(true);
-				return car;
-			}).ToArray();
+				(GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(x, 0.25f, Bike.transform.position.z + 60 + 10 * i), Quaternion.identity)).ToArray();
 			float[] z = cars.Select(c => c.transform.position.z).ToArray();
 			EngineHost.Run(1f);
 			for (int i = 0; i < cars.Length; i++)
