@@ -246,7 +246,7 @@ public class Level_Info : MonoBehaviour
             {
                 if (mi_EarnedScore < m_missionInfo.mi_Target)
                 {
-                    // Each call adds ten-times-tens of points per combo, for example mi_ComboVal 3
+                    // Each call adds 100 points per combo, for example mi_ComboVal 3
                     // adds 300. Reaching the target is only noticed on the next call.
                     mi_EarnedScore += (mi_ComboVal * 100);
                 }

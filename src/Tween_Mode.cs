@@ -74,7 +74,7 @@ public class Tween_Mode : MonoBehaviour
 		// Delayed by 0.5 seconds to match the first mode panel's delay, so the way buttons and
 		// icon row move after the mode panels begin.
 		Invoke ("Move_Panel_Up", 0.5f);
-		// The argument 2 is passed as is; its meaning is set by MenuManager.
+		// Mode 2 (Endless) is chosen first.
 		MenuManager.myScript.Check_Mode (2);
 	}
 

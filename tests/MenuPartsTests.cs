@@ -1,4 +1,4 @@
-// Parts used on the menu (JOBS.md 28-30): languages, debug displays, fades and sounds.
+// Parts used on the menu: languages, debug displays, fades and sounds.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

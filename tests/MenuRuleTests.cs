@@ -1,4 +1,4 @@
-// The rules the menu jobs rest on: prices, upgrade limits, energy refill, level decoding, the store.
+// The rules the menu rests on: prices, upgrade limits, energy refill, level decoding, the store.
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The menu-side jobs (JOBS.md 1-13), played as a player does: scene load, button calls, waits.
+// The menu side of the game, played as a player does: scene load, button calls, waits.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

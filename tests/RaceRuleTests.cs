@@ -1,4 +1,4 @@
-// The rules the race jobs rest on: unlocks and rewards, the coin formula, combos, time up by mode,
+// The rules the race rests on: unlocks and rewards, the coin formula, combos, time up by mode,
 // the chase slider, steering clamps, the tile cycle, the spawn delay and the crash thresholds.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The race-side jobs (JOBS.md 14-27, and the race parts of 29-30), started as the menu starts them:
+// The race side of the game, started as the menu starts it:
 // the saved mode, mission and bike, then the theme scene; keys, button calls and waits as a player.
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 // Stand-ins for the Google SDK declarations (Android Play services, mobile ads, Play Games) that
-// the first commit's interface files under src/Com, src/GoogleMobileAds and src/GooglePlayGames
-// name. Bare declarations in the namespaces those files expect; nothing calls into them.
+// the interface files under src/Com, src/GoogleMobileAds and src/GooglePlayGames name. Bare declarations in the namespaces those files expect; nothing calls into them.
 using System;
 
 namespace Com.Google.Android.Gms.Common.Api
