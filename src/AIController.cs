@@ -74,10 +74,7 @@ public class AIController : MonoBehaviour
 
             // Time.time is seconds since game start, so after the first 4 seconds of play this
             // test passes on every call.
-            float Timer = 0;
-            Timer += Time.time;
-
-            if(Timer >=4)
+            if(Time.time >=4)
             {
                 mb_EnableRay = false;
                 if (m_IndicatorState == e_IndicatorState.Left)

@@ -73,7 +73,7 @@ public class AIGenerationHandler : MonoBehaviour
         // Above the top speed (nitro) the result would pass MaxSpawnDelay, so it is kept at it.
         if (Scaledval > MaxSpawnDelay)
         {
-            return Scaledval = MaxSpawnDelay;
+            return MaxSpawnDelay;
         }
 
         return Scaledval;

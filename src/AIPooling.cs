@@ -30,7 +30,7 @@ public class AIPooling : MonoBehaviour
             }
         }
 
-        GameObject AI_Vehicle = Instantiate(AI_Vehicles[Random.Range(0, AI_Vehicles.Length)], transform.position, Quaternion.identity) as GameObject;
+        GameObject AI_Vehicle = Instantiate(AI_Vehicles[Random.Range(0, AI_Vehicles.Length)], transform.position, Quaternion.identity);
         AI_Vehicle.SetActive(false);
         PooledAI_Vehicles.Add(AI_Vehicle);
         return AI_Vehicle;

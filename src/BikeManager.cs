@@ -92,8 +92,8 @@ public class BikeManager : MonoBehaviour// Main Script
         {
             // Selected_GLove is 1-based, so glove 1 reads PlayaerGloves[0]. Both hand material
             // slots copy the glove's first material.
-            PlayerHands.GetComponent<SkinnedMeshRenderer>().gameObject.GetComponent<SkinnedMeshRenderer>().materials[0].CopyPropertiesFromMaterial(GlovesManager.myScript.PlayaerGloves[GlovesManager.myScript.Selected_GLove - 1].gameObject.GetComponent<SkinnedMeshRenderer>().materials[0]);
-            PlayerHands.GetComponent<SkinnedMeshRenderer>().gameObject.GetComponent<SkinnedMeshRenderer>().materials[1].CopyPropertiesFromMaterial(GlovesManager.myScript.PlayaerGloves[GlovesManager.myScript.Selected_GLove - 1].gameObject.GetComponent<SkinnedMeshRenderer>().materials[0]);
+            PlayerHands.GetComponent<SkinnedMeshRenderer>().materials[0].CopyPropertiesFromMaterial(GlovesManager.myScript.PlayaerGloves[GlovesManager.myScript.Selected_GLove - 1].GetComponent<SkinnedMeshRenderer>().materials[0]);
+            PlayerHands.GetComponent<SkinnedMeshRenderer>().materials[1].CopyPropertiesFromMaterial(GlovesManager.myScript.PlayaerGloves[GlovesManager.myScript.Selected_GLove - 1].GetComponent<SkinnedMeshRenderer>().materials[0]);
         }
     }
     //Updating Bike Possitions
@@ -500,10 +500,10 @@ public class BikeManager : MonoBehaviour// Main Script
         {
             if (!Is_CrashOnce)
             {
-                AiObj.transform.gameObject.GetComponentInParent<HR_TrafficCar>().maximumSpeed = 0; // Ai Stoping
-                if (AiObj.transform.gameObject.GetComponent<Collider>())
+                AiObj.GetComponentInParent<HR_TrafficCar>().maximumSpeed = 0; // Ai Stoping
+                if (AiObj.GetComponent<Collider>())
                 {
-                    Physics.IgnoreCollision(AiObj.transform.gameObject.GetComponent<Collider>(), CrashCamera.GetComponent<Collider>()); // Setting A Collider, to camera
+                    Physics.IgnoreCollision(AiObj.GetComponent<Collider>(), CrashCamera.GetComponent<Collider>()); // Setting A Collider, to camera
                 }
                 CallCrashCamera();
                 if (SoundsManager.myScript != null)
@@ -522,7 +522,7 @@ public class BikeManager : MonoBehaviour// Main Script
             }
             else
             {
-                AiObj.transform.gameObject.GetComponentInParent<HR_TrafficCar>().maximumSpeed = 0; // Ai Stoping
+                AiObj.GetComponentInParent<HR_TrafficCar>().maximumSpeed = 0; // Ai Stoping
                 MyPlayer.transform.localPosition = new Vector3(0, MyPlayer.transform.localPosition.y, MyPlayer.transform.localPosition.z);
                 AITempHitCount = 0;
                 StartCoroutine("BikeFlashing");
@@ -617,7 +617,7 @@ public class BikeManager : MonoBehaviour// Main Script
         // Sideways speed scales with current speed divided by TopSpeedValue, so steering is weak
         // near standstill and strongest at top speed. The lateral position is then clamped to plus
         // or minus MaxMoveInX.
-        MyPlayer.transform.Translate(Vector3.right * (Time.deltaTime * (TurnValue * SteerSensivity * (BikeCurrentSpeed / ((Speed_Minimum + Speed_Max) * 4 + 1) * mf_pickupValue))));
+        MyPlayer.transform.Translate(Vector3.right * (Time.deltaTime * (TurnValue * SteerSensivity * (BikeCurrentSpeed / TopSpeedValue() * mf_pickupValue))));
         BikeHandle.transform.localRotation = Quaternion.Slerp(BikeHandle.transform.localRotation, Quaternion.Euler(SteerValue_X, TurnValue * SteerRotationLimit * 2f, 0), Time.deltaTime * 10F);
         // The handle yaw is kept within -25 to 25 degrees. ClampAngle handles the 0 to 360 wrap of
         // localEulerAngles.
@@ -626,11 +626,11 @@ public class BikeManager : MonoBehaviour// Main Script
         //  Camera Turning
         if (TurnValue >= 0)
         {
-            MyCamera.transform.localRotation = Quaternion.Slerp(MyCamera.transform.localRotation, Quaternion.Euler(MyCamera.transform.localEulerAngles.x, MyCamera.transform.localEulerAngles.y, Mathf.Abs(TurnValue * 2F) * MaxTiltRotCamera * (BikeCurrentSpeed / ((Speed_Minimum + Speed_Max) * 4 + 1))), Time.deltaTime * 10F);
+            MyCamera.transform.localRotation = Quaternion.Slerp(MyCamera.transform.localRotation, Quaternion.Euler(MyCamera.transform.localEulerAngles.x, MyCamera.transform.localEulerAngles.y, Mathf.Abs(TurnValue * 2F) * MaxTiltRotCamera * (BikeCurrentSpeed / TopSpeedValue())), Time.deltaTime * 10F);
         }
         else
         {
-            MyCamera.transform.localRotation = Quaternion.Slerp(MyCamera.transform.localRotation, Quaternion.Euler(MyCamera.transform.localEulerAngles.x, MyCamera.transform.localEulerAngles.y, Mathf.Abs(TurnValue * 2F) * MaxTiltRotCamera * (BikeCurrentSpeed / ((Speed_Minimum + Speed_Max) * 4 + 1)) * -1F), Time.deltaTime * 10F);
+            MyCamera.transform.localRotation = Quaternion.Slerp(MyCamera.transform.localRotation, Quaternion.Euler(MyCamera.transform.localEulerAngles.x, MyCamera.transform.localEulerAngles.y, Mathf.Abs(TurnValue * 2F) * MaxTiltRotCamera * (BikeCurrentSpeed / TopSpeedValue()) * -1F), Time.deltaTime * 10F);
         }
         MyCamera.transform.localEulerAngles = new Vector3(MyCamera.transform.localEulerAngles.x, LookValue, ClampAngle(MyCamera.transform.localEulerAngles.z, -MaxTiltRotCamera, MaxTiltRotCamera));
         //

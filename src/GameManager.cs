@@ -261,7 +261,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Spawns at the reference object's local pose as a root object, so local equals world only
 		// if PlayerRefObj has no transformed parent.
-		PlayerBike_Clone = Instantiate(NewPlayerBikes[Selected_Bike - 1].gameObject, PlayerRefObj.transform.localPosition, PlayerRefObj.transform.localRotation) as GameObject;
+		PlayerBike_Clone = Instantiate(NewPlayerBikes[Selected_Bike - 1], PlayerRefObj.transform.localPosition, PlayerRefObj.transform.localRotation);
 		PlayerBike_Clone.transform.localScale = Vector3.one * 0.65f;
 		// The camera needs both target and bikeScript before SetBikeDetails; Update also reads
 		// bikeScript.speed every frame from here on.

@@ -10,7 +10,7 @@ public class GetIdPriceTxt : MonoBehaviour {
 		if (AdsManager.Instance != null) {
 			for (int i = 0; i < txt_CostofIds.Length; i++) {
 				// Text i shows the value saved under productIds[i].id, or "Buy" if none is stored.
-				txt_CostofIds [i].text = PlayerPrefs.GetString (AdsManager.Instance.productIds [i].id, "Buy").ToString ();
+				txt_CostofIds [i].text = PlayerPrefs.GetString (AdsManager.Instance.productIds [i].id, "Buy");
 					
 			}
 		}

@@ -124,7 +124,7 @@ public class Level_Info : MonoBehaviour
             m_FuelInfo.mg_FuelObj.gameObject.SetActive(true);
             // MissionTextDisplay uses different wording for fuel levels. Whichever of the two runs
             // last decides the string, and this line does not push it to the label.
-            ms_MissionTextstring = ("Reach " + m_FuelInfo.mi_TargetKMs + " Km Before Fuel Limit").ToString();
+            ms_MissionTextstring = "Reach " + m_FuelInfo.mi_TargetKMs + " Km Before Fuel Limit";
             Assign_Fuel();
         }
     }
@@ -278,7 +278,7 @@ public class Level_Info : MonoBehaviour
             }
             // After the level ends, the guard above returns first, so the label stops updating.
             // mi_Target is also the value Check_MissionStatus decrements.
-            PlayAreaManager.myScript.Text_OvertakeCount.text = ("" + TempCount + "/" + m_missionInfo.mi_Target).ToString();
+            PlayAreaManager.myScript.Text_OvertakeCount.text = "" + TempCount + "/" + m_missionInfo.mi_Target;
         }
    }
     public void Check_MissionStatus_Combo(int TempCount)
@@ -318,23 +318,23 @@ public class Level_Info : MonoBehaviour
             if (m_missionInfo.m_MissionType == MissionProperties.e_MissionType.OverTake)
             {
 
-                ms_MissionTextstring = (m_missionInfo.m_MissionType + " " + m_missionInfo.mi_Target + " Vehicles in " + m_missionInfo.mi_MissionTime + " Sec").ToString();
+                ms_MissionTextstring = m_missionInfo.m_MissionType + " " + m_missionInfo.mi_Target + " Vehicles in " + m_missionInfo.mi_MissionTime + " Sec";
                 PlayAreaManager.myScript.Panel_OverTakes.gameObject.SetActive(true);
-                PlayAreaManager.myScript.Text_OvertakeCount.text = ("" +0+ "/" + m_missionInfo.mi_Target).ToString();
+                PlayAreaManager.myScript.Text_OvertakeCount.text = "" +0+ "/" + m_missionInfo.mi_Target;
             }
             else if (m_missionInfo.m_MissionType == MissionProperties.e_MissionType.Earn)
             {
-                ms_MissionTextstring = (m_missionInfo.m_MissionType + " " + m_missionInfo.mi_Target + " Score in " + m_missionInfo.mi_MissionTime + " Sec").ToString();
+                ms_MissionTextstring = m_missionInfo.m_MissionType + " " + m_missionInfo.mi_Target + " Score in " + m_missionInfo.mi_MissionTime + " Sec";
             }
             else if (m_missionInfo.m_MissionType == MissionProperties.e_MissionType.DestinationReachinKM)
             {
-                ms_MissionTextstring = ("Reach " + m_missionInfo.mi_Target + " KM in " + m_missionInfo.mi_MissionTime + " Sec").ToString();
+                ms_MissionTextstring = "Reach " + m_missionInfo.mi_Target + " KM in " + m_missionInfo.mi_MissionTime + " Sec";
             }
             else
             {
                 // The +1 matches Check_MissionStatus, which finishes a combo mission one call
                 // after mi_Target hits 0. Missions of type None also land here.
-                ms_MissionTextstring = ("Collect " + (m_missionInfo.mi_Target+1) + " Combos in " + m_missionInfo.mi_MissionTime + " Sec").ToString();
+                ms_MissionTextstring = "Collect " + (m_missionInfo.mi_Target+1) + " Combos in " + m_missionInfo.mi_MissionTime + " Sec";
             }
         }
         else if (m_LevelType == e_LevelType.FuelBased)

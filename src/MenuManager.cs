@@ -159,7 +159,7 @@ public class MenuManager : MonoBehaviour
             }
             else
             {
-                txt_SignIn.text = ("Sign In");
+                txt_SignIn.text = "Sign In";
             }
         }
     }
@@ -275,12 +275,12 @@ public class MenuManager : MonoBehaviour
         {
             if (i == Count_Theme - 1)
             {
-                Icon_Themes[i].GetComponent<Image>().color = Color_Sel;
+                Icon_Themes[i].color = Color_Sel;
                 Icon_ThemesShow[i].gameObject.SetActive(true);
             }
             else
             {
-                Icon_Themes[i].GetComponent<Image>().color = Color.white;
+                Icon_Themes[i].color = Color.white;
                 Icon_ThemesShow[i].gameObject.SetActive(false);
             }
         }
@@ -532,12 +532,12 @@ public class MenuManager : MonoBehaviour
         {
             if (i == Count_ThemeTime - 1)
             {
-                Icon_ThemeTime[i].GetComponent<Image>().color = Color_Sel;
+                Icon_ThemeTime[i].color = Color_Sel;
                 Icon_ThemeTimeShow[i].gameObject.SetActive(true);
             }
             else
             {
-                Icon_ThemeTime[i].GetComponent<Image>().color = Color.white;
+                Icon_ThemeTime[i].color = Color.white;
                 Icon_ThemeTimeShow[i].gameObject.SetActive(false);
             }
         }

@@ -20,7 +20,7 @@ public class Text_Up : MonoBehaviour {
 	}
 
 	public void TextUpCloneLeft (string _text, int _x) {
-		GameObject Clone = Instantiate (Text_Clone, Text_Clone.transform.position, Text_Clone.transform.rotation) as GameObject;
+		GameObject Clone = Instantiate (Text_Clone, Text_Clone.transform.position, Text_Clone.transform.rotation);
 		Clone.transform.parent = Text_Clone.transform.parent;
 		Clone.transform.localPosition = new Vector3 (_x, Text_Clone.transform.localPosition.y, Text_Clone.transform.localPosition.z);
 		Clone.transform.localScale = Text_Clone.transform.localScale;

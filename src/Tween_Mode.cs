@@ -46,13 +46,13 @@ public class Tween_Mode : MonoBehaviour
 		AlphaScript.AlphFade (Ttl, 1f, 2f, 0f);
 		// The y target of 1.1 against x of 1 leaves the title slightly stretched vertically; the
 		// out tweens reset both axes to 0.
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (BikeIcon, iTween.Hash ("x", -365, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon, iTween.Hash ("x", 478.7, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (BikeIcon, iTween.Hash ("x", -365, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon, iTween.Hash ("x", 478.7, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		AlphaScript.AlphFade (Panel_BikeD, 1f, 1f, 0.25f);
-		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 384, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 384, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		// Positions use "islocal", so the x values are relative to each object's parent, not world
 		// space.
@@ -60,12 +60,12 @@ public class Tween_Mode : MonoBehaviour
 
 		// The four mode panels start 0.5 seconds in and are staggered by 0.1 seconds each, so the
 		// last one finishes at 1.8 seconds.
-		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.5,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.6,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.7,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.8,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.5f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.6f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.7f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.8f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Icon_GM, iTween.Hash ("x", -278, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_GM, iTween.Hash ("x", -278, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		// Only half alpha here; MissionSel_In later raises the same background to full alpha for
 		// the mission screen.
@@ -85,34 +85,34 @@ public class Tween_Mode : MonoBehaviour
 	public void GameMode_Out() 
 	{
 		AlphaScript.AlphFade (Ttl, 0f, 0.5f, 0f);
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (BikeIcon, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (BikeIcon, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		AlphaScript.AlphFade (Panel_BikeD, 0f, 0.5f, 0f);
-		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		AlphaScript.AlphFade (ExtraBG_Mode, 0f, 0.5f, 0f);
 
-		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
 		AlphaScript.AlphFade (BG_MissionSel, 0f, 0.5f, 0f);
 
 		// These icons take 1 second while the rest of this method takes 0.5, so they are still
 		// sliding after the panels have vanished.
-		iTween.MoveTo (Icon_GM, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon_Way, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon_Theme, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon_ThemeTime, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_GM, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_Way, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_Theme, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_ThemeTime, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
-		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 	}
 
 	/// <summary>
@@ -122,23 +122,23 @@ public class Tween_Mode : MonoBehaviour
 	public void ModePanles_Out() 
 	{
 		AlphaScript.AlphFade (Ttl, 0f, 0.5f, 0f);
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
-		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Carrer, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Endless, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_TimeTrail, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_FreeRide, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Next, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		// Moving the way buttons back to x 0 while they shrink returns them to the start point
 		// that Move_Panel_Up expects.
-		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 	}
 
 	/// <summary>
@@ -150,15 +150,15 @@ public class Tween_Mode : MonoBehaviour
 		AlphaScript.AlphFade (Btn_1Way, 1f, 1f, 0f);
 		AlphaScript.AlphFade (Btn_2Way, 1f, 1f, 0f);
 
-		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", -65, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 65, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 1.1, "y", 1.1, "time", 1,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 1.1, "y", 1.1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", -65, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 65, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 1.1, "y", 1.1, "time", 1,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 1.1, "y", 1.1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Icon_Way, iTween.Hash ("x", -102, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_Way, iTween.Hash ("x", -102, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		// Raises the icon row by 15 units to make room; Move_Panel_Down returns it to y 0.
-		iTween.MoveTo (Panel_Icons, iTween.Hash ("y", 15, "time", 1f,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 60, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Panel_Icons, iTween.Hash ("y", 15, "time", 1f,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 60, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 	}
 
 	public void Move_Panel_Down() 
@@ -166,14 +166,14 @@ public class Tween_Mode : MonoBehaviour
 		AlphaScript.AlphFade (Btn_1Way, 0f, 0.5f, 0f);
 		AlphaScript.AlphFade (Btn_2Way, 0f, 0.5f, 0f);
 
-		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Btn_1Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_2Way, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.ScaleTo(Btn_1Way, iTween.Hash("x", 0, "y", 0, "time", 1,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Btn_2Way, iTween.Hash("x", 0, "y", 0, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Icon_Way, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Panel_Icons, iTween.Hash ("y", 0, "time", 1f,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_Way, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Panel_Icons, iTween.Hash ("y", 0, "time", 1f,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Text_HighScore, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 	}
 
 	public void MissionSel_In() 
@@ -182,19 +182,19 @@ public class Tween_Mode : MonoBehaviour
 		AlphaScript.AlphFade (BG_MissionSel, 1f, 1f, 0f);
 		AlphaScript.AlphFade (ExtraBG, 1f, 0.5f, 0f);
 
-		iTween.MoveTo (Btn_BackMS, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_BackMS, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		AlphaScript.AlphFade (Ttl_MS, 1f, 2f, 0f);
-		iTween.ScaleTo(Ttl_MS, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl_MS, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Panel_Missions, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Panel_Missions, iTween.Hash ("x", 0, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		// Task panels scale only on x, so they open horizontally and need a y scale already set in
 		// the scene.
-		iTween.ScaleTo(Panel_Task1, iTween.Hash("x", 1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_Task2, iTween.Hash("x", 1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Task1, iTween.Hash("x", 1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Task2, iTween.Hash("x", 1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Btn_Ride, iTween.Hash ("x", 363, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 145, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Ride, iTween.Hash ("x", 363, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 145, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		// Run on every entry so the unlock button tracks the saved mission count.
 		Btn_UnlockMissins ();
@@ -207,23 +207,23 @@ public class Tween_Mode : MonoBehaviour
 	public void MissionSel_Out() 
 	{
 		AlphaScript.AlphFade (Ttl, 1f, 2f, 0f);
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1.1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
-		iTween.MoveTo (Btn_BackMS, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_BackMS, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		AlphaScript.AlphFade (Ttl_MS, 0f, 0.5f, 0f);
-		iTween.ScaleTo(Ttl_MS, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl_MS, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Panel_Missions, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Btn_Ride, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Panel_Missions, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Ride, iTween.Hash ("x", 1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		AlphaScript.AlphFade (BG_MissionSel, 0f, 0.5f, 0f);
 
-		iTween.ScaleTo(Panel_Task1, iTween.Hash("x", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
-		iTween.ScaleTo(Panel_Task2, iTween.Hash("x", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Task1, iTween.Hash("x", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Panel_Task2, iTween.Hash("x", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
-		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Icon_MissinoNo, iTween.Hash ("x", 1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
 		AlphaScript.AlphFade (ExtraBG, 0f, 0.5f, 0f);
 

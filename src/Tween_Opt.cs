@@ -34,17 +34,17 @@ public class Tween_Opt : MonoBehaviour
 		AlphaScript.AlphFade (BG, 1f, 1f, 0f);
 		
 		AlphaScript.AlphFade (Ttl, 1f, 1f, 0f);
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 
 		AlphaScript.AlphFade (DownBar, 1f, 1f, 0f);
-		iTween.MoveTo (DownBar, iTween.Hash ("x", 0, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (DownBar, iTween.Hash ("x", 0, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		
 		Abt_In();
 
-		iTween.ScaleTo(Btn_Mg, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.8,"easetype", iTween.EaseType.easeOutElastic));
-		iTween.ScaleTo(Btn_Sound, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.85,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Btn_Mg, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.8f,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Btn_Sound, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.85f,"easetype", iTween.EaseType.easeOutElastic));
 	}
 	
 	public void Options_Out() 
@@ -52,32 +52,32 @@ public class Tween_Opt : MonoBehaviour
 		AlphaScript.AlphFade (BG, 0f, 0.5f, 0f);
 		
 		AlphaScript.AlphFade (Ttl, 0f, 0.5f, 0f);
-		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(Ttl, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 	
 		
 		AlphaScript.AlphFade (DownBar, 0f, 0.5f, 0f);
-		iTween.MoveTo (DownBar, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (DownBar, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 0.5,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		
 		// The About panel is shrunk here so a later Options_In always starts it from zero scale.
-		iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
 		
-		iTween.ScaleTo(Btn_Mg, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
-		iTween.ScaleTo(Btn_Sound, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Btn_Mg, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Btn_Sound, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
 	}
 	
 
 	
 	public void Abt_In() 
 	{
-        iTween.ScaleTo(Panle_About, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.1,"easetype", iTween.EaseType.easeOutElastic));
+        iTween.ScaleTo(Panle_About, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.1f,"easetype", iTween.EaseType.easeOutElastic));
     }
 	/// <summary>
 	/// Only the About panel is hidden here; the Credits panel itself is animated elsewhere.
 	/// </summary>
 	public void Credits_In() 
 	{
-        iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
+        iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
     }
 	public void Controls_In() 
 	{
@@ -86,7 +86,7 @@ public class Tween_Opt : MonoBehaviour
 		if (ControlsManager.myScript != null)
         	ControlsManager.myScript.Check_Controls ();
         
-        iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
+        iTween.ScaleTo(Panle_About, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
     }
 	
 	

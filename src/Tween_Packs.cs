@@ -40,12 +40,12 @@ public class Tween_Packs : MonoBehaviour {
 		
 		AlphaScript.AlphFade (Ttl, 1f, 1f, 0f);
 		// The title text object is scaled while Ttl is only faded, so both must be assigned.
-		iTween.ScaleTo(txt_PacksNewTitle, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(txt_PacksNewTitle, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 		
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
-		iTween.ScaleTo(PacksPanal, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -475, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.ScaleTo(PacksPanal, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 		
-		iTween.ScaleTo(Coins, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",(float)0.6,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Coins, iTween.Hash("x", 1, "y", 1, "time", 1f,"delay",0.6f,"easetype", iTween.EaseType.easeOutElastic));
 		
 		AlphaScript.AlphFade (ExtraBG, 1f, 0.5f, 0f);
 
@@ -66,13 +66,13 @@ public class Tween_Packs : MonoBehaviour {
 		AlphaScript.AlphFade (Alpha, 0f, 0.5f, 0f);
 		
 		AlphaScript.AlphFade (Ttl, 0f, 0.5f, 0f);
-		iTween.ScaleTo(txt_PacksNewTitle, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(txt_PacksNewTitle, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 		
-		iTween.ScaleTo(PacksPanal, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutBounce));
+		iTween.ScaleTo(PacksPanal, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutBounce));
 		
-		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 1,"islocal",true, "delay", (float)0, "easetype", iTween.EaseType.easeOutExpo));
+		iTween.MoveTo (Btn_Back, iTween.Hash ("x", -1500, "time", 1,"islocal",true, "delay", 0f, "easetype", iTween.EaseType.easeOutExpo));
 		
-		iTween.ScaleTo(Coins, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",(float)0,"easetype", iTween.EaseType.easeOutElastic));
+		iTween.ScaleTo(Coins, iTween.Hash("x", 0, "y", 0, "time", 0.5f,"delay",0f,"easetype", iTween.EaseType.easeOutElastic));
 		
 		AlphaScript.AlphFade (ExtraBG, 0f, 0.5f, 0f);
 		

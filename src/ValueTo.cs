@@ -18,12 +18,11 @@ public class ValueTo : MonoBehaviour {
 	//---Slider,_image------------------
 	public static void FillAmountTo (GameObject TargetObj,float Value,float FillTime,float DelayTime,iTween.EaseType EaseType)
 	{
-		GameObject GO = TargetObj;
 		// Adds a new component on every call, so overlapping calls on the same object stack
 		// components.
 		TargetObj.AddComponent<ValueTo> ();
 		// The fill always starts from 0, whatever its current value is.
-		iTween.ValueTo (GO.gameObject, iTween.Hash ("from", 0, "to", Value, "time", FillTime, "delay", DelayTime, "easetype", EaseType, "onupdate", "ImageFillAmount", "oncomplete", "TargetReached", "oncompletetarget", GO.gameObject));
+		iTween.ValueTo (TargetObj, iTween.Hash ("from", 0, "to", Value, "time", FillTime, "delay", DelayTime, "easetype", EaseType, "onupdate", "ImageFillAmount", "oncomplete", "TargetReached", "oncompletetarget", TargetObj));
 	}
 
 	public void ImageFillAmount (float Value)
@@ -41,11 +40,10 @@ public class ValueTo : MonoBehaviour {
 
 	public static void VolumeTo (GameObject TargetObj,float Value,float FillTime,float DelayTime,iTween.EaseType EaseType)
 	{
-		GameObject GO = TargetObj;
 		TargetObj.AddComponent<ValueTo> ();
 		// Starts from the current volume, so a fade continues smoothly from wherever the sound is
 		// now.
-		iTween.ValueTo (GO.gameObject, iTween.Hash ("from", TargetObj.gameObject.GetComponent<AudioSource> ().volume, "to", Value, "time", FillTime, "delay", DelayTime, "easetype", EaseType, "onupdate", "VolumeIsTo", "oncomplete", "VolumeReached", "oncompletetarget", GO.gameObject));
+		iTween.ValueTo (TargetObj, iTween.Hash ("from", TargetObj.gameObject.GetComponent<AudioSource> ().volume, "to", Value, "time", FillTime, "delay", DelayTime, "easetype", EaseType, "onupdate", "VolumeIsTo", "oncomplete", "VolumeReached", "oncompletetarget", TargetObj));
 	}
 
 	public void VolumeIsTo (float Value)
