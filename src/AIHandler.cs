@@ -42,7 +42,7 @@ public class AIHandler : MonoBehaviour
 
     private float mf_Speed;
     private float mf_tempTime;
-    public Vector3 mv_changeFromPosi;
+    public Vector3 mv_changeToPosi;
 
 
     void Awake()
@@ -90,7 +90,7 @@ public class AIHandler : MonoBehaviour
             if (m_IndicatorState == e_IndicatorState.Left)
             {
                 // Left movement achieved -> set back to none
-                if (transform.position.x > mv_changeFromPosi.x)
+                if (transform.position.x > mv_changeToPosi.x)
                 {
                     Debug.Log("Call LeftMove");
                     LeftMovement();
@@ -103,7 +103,7 @@ public class AIHandler : MonoBehaviour
             }
             else if (m_IndicatorState == e_IndicatorState.Right)
             {
-                if (transform.position.x < mv_changeFromPosi.x)
+                if (transform.position.x < mv_changeToPosi.x)
                 {
                     Debug.Log("Call RightMove");
                     RightMovement();
@@ -162,15 +162,15 @@ public class AIHandler : MonoBehaviour
                     {
                         m_IndicatorState = e_IndicatorState.Left;
                         mb_randomChangeLane = false;
-                        mv_changeFromPosi = transform.position;
-                        mv_changeFromPosi.x -= mf_movePathX;
+                        mv_changeToPosi = transform.position;
+                        mv_changeToPosi.x -= mf_movePathX;
                     }
                     else
                     {
                         m_IndicatorState = e_IndicatorState.Right;
                         mb_randomChangeLane = false;
-                        mv_changeFromPosi = transform.position;
-                        mv_changeFromPosi.x += mf_movePathX;
+                        mv_changeToPosi = transform.position;
+                        mv_changeToPosi.x += mf_movePathX;
                     }
                 }
             }
@@ -293,13 +293,13 @@ public class AIHandler : MonoBehaviour
 
         if (m_IndicatorState == e_IndicatorState.Left)
         {
-            mv_changeFromPosi = transform.position;
-            mv_changeFromPosi.x -= mf_movePathX;
+            mv_changeToPosi = transform.position;
+            mv_changeToPosi.x -= mf_movePathX;
         }
         else if (m_IndicatorState == e_IndicatorState.Right)
         {
-            mv_changeFromPosi = transform.position;
-            mv_changeFromPosi.x += mf_movePathX;
+            mv_changeToPosi = transform.position;
+            mv_changeToPosi.x += mf_movePathX;
         }
         // Flags are only ever set to true by the casts, so they must be cleared here or old hits
         // would stick into the next decision.
@@ -309,7 +309,7 @@ public class AIHandler : MonoBehaviour
     private void NormalStateOfVehicle()
     {
         m_IndicatorState = e_IndicatorState.None;
-        mv_changeFromPosi = Vector3.zero;
+        mv_changeToPosi = Vector3.zero;
     }
 
     private IEnumerator CheckForCollision(float _delay)

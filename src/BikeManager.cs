@@ -304,43 +304,43 @@ public class BikeManager : MonoBehaviour// Main Script
                 hit.transform.gameObject.SetActive(false); // disabling tile trigger
             }
         }
-        RaycastHit hita;
+        RaycastHit frontHit;
         // Very short forward ray, 0.8 units, for head-on contact. The two diagonal rays after it
         // cover the front corners using BikeRay_X and BikeRay_Dist.
-        if (Physics.Raycast(RayObj.transform.position, transform.forward, out hita, .8F))  // staring to crash
+        if (Physics.Raycast(RayObj.transform.position, transform.forward, out frontHit, .8F))  // staring to crash
         {
-            if (hita.collider.transform.tag == "AI_Vehicle")
+            if (frontHit.collider.transform.tag == "AI_Vehicle")
             {
-                Call_HitAi(hita.transform.gameObject);
+                Call_HitAi(frontHit.transform.gameObject);
             }
         }
-        RaycastHit hit2;
-        if (Physics.Raycast(RayObj.transform.position, new Vector3(BikeRay_X, 0, BikeRay_Dist), out hit2, BikeRay_Dist))  // staring to crash
+        RaycastHit frontRightHit;
+        if (Physics.Raycast(RayObj.transform.position, new Vector3(BikeRay_X, 0, BikeRay_Dist), out frontRightHit, BikeRay_Dist))  // staring to crash
         {
-            if (hit2.collider.transform.tag == "AI_Vehicle")
+            if (frontRightHit.collider.transform.tag == "AI_Vehicle")
             {
-                Call_HitAi(hit2.transform.gameObject);
+                Call_HitAi(frontRightHit.transform.gameObject);
             }
         }
-        RaycastHit hit22;
-        if (Physics.Raycast(RayObj.transform.position, new Vector3(-BikeRay_X, 0, BikeRay_Dist), out hit22, BikeRay_Dist))  // staring to crash
+        RaycastHit frontLeftHit;
+        if (Physics.Raycast(RayObj.transform.position, new Vector3(-BikeRay_X, 0, BikeRay_Dist), out frontLeftHit, BikeRay_Dist))  // staring to crash
         {
-            if (hit22.collider.transform.tag == "AI_Vehicle")
+            if (frontLeftHit.collider.transform.tag == "AI_Vehicle")
             {
-                Call_HitAi(hit22.transform.gameObject);
+                Call_HitAi(frontLeftHit.transform.gameObject);
             }
         }
-        RaycastHit hitf2;
+        RaycastHit nearLeftHit;
         // Side rays reach half a unit past BikeRay_X to detect traffic beside the bike. When a
         // flagged car leaves the ray, Check_NearMissL is called with Is_NearL still true, so it
         // takes the scoring branch. Cars already marked as overtaken are just cleared, so each car
         // scores at most once.
-        if (Physics.Raycast(RayObj.transform.position, Vector3.left * (BikeRay_X + .5F), out hitf2, BikeRay_X + .5F))
+        if (Physics.Raycast(RayObj.transform.position, Vector3.left * (BikeRay_X + .5F), out nearLeftHit, BikeRay_X + .5F))
         {
-            if (hitf2.collider.transform.tag == "AI_Vehicle")
+            if (nearLeftHit.collider.transform.tag == "AI_Vehicle")
             {
                 Is_NearL = true;
-                TempObjForNearMissL = hitf2.transform.gameObject;
+                TempObjForNearMissL = nearLeftHit.transform.gameObject;
             }
         }
         else
@@ -364,13 +364,13 @@ public class BikeManager : MonoBehaviour// Main Script
             }
         }
         //
-        RaycastHit hit3;
-        if (Physics.Raycast(RayObj.transform.position, Vector3.right * (BikeRay_X + .5F), out hit3, BikeRay_X + .5F))
+        RaycastHit nearRightHit;
+        if (Physics.Raycast(RayObj.transform.position, Vector3.right * (BikeRay_X + .5F), out nearRightHit, BikeRay_X + .5F))
         {
-            if (hit3.collider.transform.tag == "AI_Vehicle")
+            if (nearRightHit.collider.transform.tag == "AI_Vehicle")
             {
                 Is_NearR = true;
-                TempObjForNearMissR = hit3.transform.gameObject;
+                TempObjForNearMissR = nearRightHit.transform.gameObject;
             }
         }
         else
@@ -394,28 +394,28 @@ public class BikeManager : MonoBehaviour// Main Script
             }
         }
         //
-        RaycastHit hit4, hit5;
+        RaycastHit sideLeftHit, sideRightHit;
 
         // Inner side rays at exactly BikeRay_X count as contact. The right side is tested only
         // when the left ray hits nothing, and Is_HittingSides is cleared only when both miss.
-        if (Physics.Raycast(RayObj.transform.position, Vector3.left * BikeRay_X, out hit4, BikeRay_X))
+        if (Physics.Raycast(RayObj.transform.position, Vector3.left * BikeRay_X, out sideLeftHit, BikeRay_X))
         {
-            if (hit4.collider.transform.tag == "AI_Vehicle")
+            if (sideLeftHit.collider.transform.tag == "AI_Vehicle")
             {
-                Call_HitAi(hit4.transform.gameObject);
+                Call_HitAi(sideLeftHit.transform.gameObject);
             }
-            if (hit4.collider.transform.tag == "RoadSide_L")
+            if (sideLeftHit.collider.transform.tag == "RoadSide_L")
             {
                 Call_SideHit();
             }
         }
-        else if (Physics.Raycast(RayObj.transform.position, Vector3.right * BikeRay_X, out hit5, BikeRay_X)) //staring to crash
+        else if (Physics.Raycast(RayObj.transform.position, Vector3.right * BikeRay_X, out sideRightHit, BikeRay_X)) //staring to crash
         {
-            if (hit5.collider.transform.tag == "AI_Vehicle")
+            if (sideRightHit.collider.transform.tag == "AI_Vehicle")
             {
-                Call_HitAi(hit5.transform.gameObject);
+                Call_HitAi(sideRightHit.transform.gameObject);
             }
-            if (hit5.collider.transform.tag == "RoadSide_R")
+            if (sideRightHit.collider.transform.tag == "RoadSide_R")
             {
                 Call_SideHit();
             }
@@ -460,7 +460,7 @@ public class BikeManager : MonoBehaviour// Main Script
             // increments it. With 3 near misses the popup reads +300.
             NearMissAI.GetComponentInParent<HR_TrafficCar>().mb_overtakeDone = true;
             GameManager.myScript.Add_NearMiss();
-            Text_Up.myScript.TextUpCloneLeft("+" + GameManager.myScript.Count_NearMiss * 100, -100);
+            Text_Up.myScript.TextUpClone("+" + GameManager.myScript.Count_NearMiss * 100, -100);
             if (SoundsManager.myScript != null)
             {
                 SoundsManager.myScript.Sound_Coin.GetComponent<AudioSource>().Play();
@@ -479,7 +479,7 @@ public class BikeManager : MonoBehaviour// Main Script
             Is_NearR = false;
             NearMissAI.GetComponentInParent<HR_TrafficCar>().mb_overtakeDone = true;
             GameManager.myScript.Add_NearMiss();
-            Text_Up.myScript.TextUpCloneLeft("+" + GameManager.myScript.Count_NearMiss * 100, 100);
+            Text_Up.myScript.TextUpClone("+" + GameManager.myScript.Count_NearMiss * 100, 100);
             if (SoundsManager.myScript != null)
             {
                 SoundsManager.myScript.Sound_Coin.GetComponent<AudioSource>().Play();
@@ -762,10 +762,10 @@ public class BikeManager : MonoBehaviour// Main Script
             {
                 PlayAreaManager.myScript.PlayArea_Out();
                 Tween_LC.myScript.GlassCrack.gameObject.SetActive(true);
-                float Val = Random.Range(0.8f, 2.0f);
-                float Val2 = Random.Range(0, 360);
-                Tween_LC.myScript.GlassCrack.gameObject.transform.localScale = new Vector3(Val, Val, Val);
-                Tween_LC.myScript.GlassCrack.gameObject.transform.localRotation = Quaternion.Euler(0, 0, Val2);
+                float crackScale = Random.Range(0.8f, 2.0f);
+                float crackAngle = Random.Range(0, 360);
+                Tween_LC.myScript.GlassCrack.gameObject.transform.localScale = new Vector3(crackScale, crackScale, crackScale);
+                Tween_LC.myScript.GlassCrack.gameObject.transform.localRotation = Quaternion.Euler(0, 0, crackAngle);
                 Tween_LC.myScript.GlassCrack.gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x * 30, 0, 0);
                 AlphaScript.AlphFade(Tween_LC.myScript.GlassCrack.gameObject, 1.0f, 0.0f, 0.0f, iTween.EaseType.linear, true);
                 GameManager.myScript.Invoke("LevelFail_In", 2);

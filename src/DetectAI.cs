@@ -9,23 +9,22 @@ public class DetectAI : MonoBehaviour
     public LayerMask Ai_Layer;
     [Space]
     public float AI_Difference = 1.5f;
-    private float TempSpeed = 0f;
+    private float BaseSpeedUp = 0f;
     private bool CanCaste;
     public float AI_fwd_Speed;
     public float AI_back_Speed;
 
     /// <summary>
-    /// The flag is inverted: it reads false while an AI_Vehicle is inside the trigger and true when
-    /// the zone is clear.
+    /// False while an AI_Vehicle is inside the trigger and true when the zone is clear.
     /// </summary>
-    private bool mb_aiPresent = true;
+    private bool mb_zoneClear = true;
       
     
 	void Start()
 	{
         // Baseline captured once at start; every later adjustment is relative to it, so changes to
         // Speed_Up made elsewhere after Start are overwritten here.
-        TempSpeed = BikeManager.myScript.Speed_Up;
+        BaseSpeedUp = BikeManager.myScript.Speed_Up;
         
     }
     void Update()
@@ -48,21 +47,21 @@ public class DetectAI : MonoBehaviour
             // 40 and 60.
             if ((AI_hit.distance < 10) && (AI_hit.distance > 8))
             {
-                BikeManager.myScript.Speed_Up = TempSpeed - 10f;
-                AI_fwd_Speed = (TempSpeed * BikeManager.myScript.BikeCurrentSpeed);
+                BikeManager.myScript.Speed_Up = BaseSpeedUp - 10f;
+                AI_fwd_Speed = (BaseSpeedUp * BikeManager.myScript.BikeCurrentSpeed);
             }
                 
             else if(AI_hit.distance <=8)
-                BikeManager.myScript.Speed_Up = TempSpeed - 20f;
+                BikeManager.myScript.Speed_Up = BaseSpeedUp - 20f;
             else
             {
-                BikeManager.myScript.Speed_Up = TempSpeed;
+                BikeManager.myScript.Speed_Up = BaseSpeedUp;
             }
 
         }
         else
         {
-            BikeManager.myScript.Speed_Up = TempSpeed;
+            BikeManager.myScript.Speed_Up = BaseSpeedUp;
         }
     }
     /// <summary>
@@ -78,7 +77,7 @@ public class DetectAI : MonoBehaviour
             return false;
         }
         else
-            return mb_aiPresent;
+            return mb_zoneClear;
     }
     private void OnTriggerStay(Collider other)
     {
@@ -87,7 +86,7 @@ public class DetectAI : MonoBehaviour
             CanCaste = true;
         }        
         if (other.transform.tag == "AI_Vehicle") {
-            mb_aiPresent = false;
+            mb_zoneClear = false;
         }
     }    
     private void OnTriggerExit(Collider other)
@@ -97,11 +96,11 @@ public class DetectAI : MonoBehaviour
             Debug.Log("Exit");
             // Leaving the trigger restores the baseline so a slowdown does not persist after
             // casting stops.
-            BikeManager.myScript.Speed_Up = TempSpeed;
+            BikeManager.myScript.Speed_Up = BaseSpeedUp;
             CanCaste = false;
         }
         if (other.transform.tag == "AI_Vehicle") {
-            mb_aiPresent = true;
+            mb_zoneClear = true;
         }
     }
 }

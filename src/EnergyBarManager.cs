@@ -15,7 +15,7 @@ public class EnergyBarManager : MonoBehaviour
     private DateTime currentDate;
     private TimeSpan Total_Diff_Time;
 
-    private long temp;
+    private long SavedEnergyTime;
     private int Minutes;
     private double Totalmins;
     private double Seconds;
@@ -27,7 +27,7 @@ public class EnergyBarManager : MonoBehaviour
     public bool SetPref = false;
 
     private double PrevSeconds;
-    private double CurrentTempSeconds;
+    private double LastRefillSeconds;
 
     private bool Is_Start = false;
     public int TempTime;
@@ -54,10 +54,10 @@ public class EnergyBarManager : MonoBehaviour
         currentDate = DateTime.Now;
         // The timestamp is stored as a DateTime.ToBinary string; a non-numeric value makes
         // Convert.ToInt64 throw.
-        temp = Convert.ToInt64(PlayerPrefs.GetString(MyGamePrefs.EnergyTime));
+        SavedEnergyTime = Convert.ToInt64(PlayerPrefs.GetString(MyGamePrefs.EnergyTime));
 
         // Convert the old time from binary to a DataTime variable
-        oldDate = DateTime.FromBinary(temp);
+        oldDate = DateTime.FromBinary(SavedEnergyTime);
 
         // Use the Subtract method and store the result as a timespan variable
         Total_Diff_Time = currentDate.Subtract(oldDate);
@@ -145,13 +145,13 @@ public class EnergyBarManager : MonoBehaviour
             {
                 // The timer counts from the offline remainder plus real time since the last refill
                 // tick.
-                Seconds = PrevSeconds + Time.realtimeSinceStartup - CurrentTempSeconds;
+                Seconds = PrevSeconds + Time.realtimeSinceStartup - LastRefillSeconds;
             }
             else
             {
                 // Restarts the timer from now and drops the offline remainder once it has been
                 // used.
-                CurrentTempSeconds = Time.realtimeSinceStartup;
+                LastRefillSeconds = Time.realtimeSinceStartup;
                 Seconds = 0;
                 PrevSeconds = 0;
                 // The tween animates the bar through SetBarValue while the count itself increases

@@ -134,7 +134,7 @@ public class GameManager : MonoBehaviour
 	public GameObject Combo_Bar;
 	public UnityEngine.UI.Text Text_Combo;
 	[HideInInspector]
-	public int Count_TempTemp;
+	public int Count_UnpaidNearMiss;
 	[HideInInspector]
 	public bool HoldTimer=true;
 	float TempBarValue;
@@ -770,7 +770,7 @@ public class GameManager : MonoBehaviour
 
 	public void Check_Combo()
 	{
-		Count_TempTemp++;
+		Count_UnpaidNearMiss++;
 
 		// Two or more near misses before the bar empties make a combo worth 100 per near miss: 3
 		// gives 300.
@@ -781,13 +781,13 @@ public class GameManager : MonoBehaviour
 			if (Selected_GameMode == 1 || Selected_GameMode == 5)
 				LevelManager.myScript.LevelObjs[LevelManager.myScript.Selected_Mission - 1].GetComponent<Level_Info>().Check_MissionStatus_Combo(Count_Combo);
 			GameScore = GameScore + (Temp_NearMiss * 100);
-			Count_TempTemp = 0;
+			Count_UnpaidNearMiss = 0;
 		}
 		else
 		{
-			// Otherwise Count_TempTemp calls are paid at 100 each and the count resets, as after a combo.
-			GameScore = GameScore + (Count_TempTemp * 100);
-			Count_TempTemp = 0;
+			// Otherwise the unpaid near misses are paid at 100 each and the count resets, as after a combo.
+			GameScore = GameScore + (Count_UnpaidNearMiss * 100);
+			Count_UnpaidNearMiss = 0;
 		}
 	}
 

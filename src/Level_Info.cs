@@ -261,13 +261,13 @@ public class Level_Info : MonoBehaviour
             }
         }       
     }   
-    public void Check_MissionStatus_OverTake(int TempCount)
+    public void Check_MissionStatus_OverTake(int OverTakeCount)
     {
         if(m_missionInfo.m_MissionType == MissionProperties.e_MissionType.OverTake)
         {
             // Completes as soon as the count reaches the target, unlike the countdown in
             // Check_MissionStatus.
-            if (TempCount >= m_missionInfo.mi_Target)
+            if (OverTakeCount >= m_missionInfo.mi_Target)
             {
                 if (_gameManager.CurrentGameState == GameManager.GameState.LevelFail || _gameManager.CurrentGameState == GameManager.GameState.LevelComplete)
                     return;
@@ -278,14 +278,14 @@ public class Level_Info : MonoBehaviour
             }
             // After the level ends, the guard above returns first, so the label stops updating.
             // mi_Target is also the value Check_MissionStatus decrements.
-            PlayAreaManager.myScript.Text_OvertakeCount.text = "" + TempCount + "/" + m_missionInfo.mi_Target;
+            PlayAreaManager.myScript.Text_OvertakeCount.text = "" + OverTakeCount + "/" + m_missionInfo.mi_Target;
         }
    }
-    public void Check_MissionStatus_Combo(int TempCount)
+    public void Check_MissionStatus_Combo(int ComboCount)
     {
         if (m_missionInfo.m_MissionType == MissionProperties.e_MissionType.Combos)
         {
-            if (TempCount >= m_missionInfo.mi_Target)
+            if (ComboCount >= m_missionInfo.mi_Target)
             {
                 if (_gameManager.CurrentGameState == GameManager.GameState.LevelFail || _gameManager.CurrentGameState == GameManager.GameState.LevelComplete)
                     return;
@@ -296,11 +296,11 @@ public class Level_Info : MonoBehaviour
             }
         }
     }
-    public void Check_MissionStatus_Score(int TempCount)
+    public void Check_MissionStatus_Score(int Score)
     {
         if (m_missionInfo.m_MissionType == MissionProperties.e_MissionType.Earn)
         {
-            if (TempCount>= m_missionInfo.mi_Target)
+            if (Score>= m_missionInfo.mi_Target)
             {
                 if (_gameManager.CurrentGameState == GameManager.GameState.LevelFail || _gameManager.CurrentGameState == GameManager.GameState.LevelComplete)
                     return;

@@ -35,7 +35,7 @@ public class PlayAreaManager : MonoBehaviour
     public bool Is_OnlyOnce;
 
     [HideInInspector]
-    public float TempPos;
+    public float CheckPointSpacing;
 
     private void Awake()
     {
@@ -94,7 +94,7 @@ public class PlayAreaManager : MonoBehaviour
         // The division is integer before the float store, so spacing truncates: 300 / 7 gives 42.
         if (CheckPointsCount != 0)
         {
-            TempPos = 300 / (LevelManager.myScript.LevelObjs[LevelManager.myScript.Selected_Mission - 1].GetComponent<Level_Info>().m_TimeBasedInfo.mi_Timeintervels.Length + 1);
+            CheckPointSpacing = 300 / (LevelManager.myScript.LevelObjs[LevelManager.myScript.Selected_Mission - 1].GetComponent<Level_Info>().m_TimeBasedInfo.mi_Timeintervels.Length + 1);
         }
 
         // Markers 0 to CheckPointsCount are shown, so CheckPoint_Objs needs CheckPointsCount + 1
@@ -105,7 +105,7 @@ public class PlayAreaManager : MonoBehaviour
             {
                 CheckPoint_Objs[i].gameObject.SetActive(true);
 
-                CheckPoint_Objs[i].gameObject.transform.localPosition = new Vector3(150 - (i * TempPos),
+                CheckPoint_Objs[i].gameObject.transform.localPosition = new Vector3(150 - (i * CheckPointSpacing),
                                                                                     CheckPoint_Objs[i].gameObject.transform.localPosition.y,
                                                                                     CheckPoint_Objs[i].gameObject.transform.localPosition.z);
             }

@@ -23,7 +23,7 @@ public class PoliceChaseHandler : MonoBehaviour
     public float mf_SpeedMaintainTargetTime;
     [HideInInspector] public bool mb_PoliceCought;
 
-    float temp;
+    float mf_LastSampledSpeed;
     public bool mb_PCLeft;
     public bool mb_PCRight;
     int mi_CurrentLaneIndex;
@@ -65,8 +65,8 @@ public class PoliceChaseHandler : MonoBehaviour
             if (m_policeState == e_PoliceState.ChaseOff)
             {
                 m_policeState = e_PoliceState.ChaseOn;
-                // Starts the 0.15 s sampling loop that keeps temp one sample behind the current
-                // speed, so "accelerating" can be detected.
+                // Starts the 0.15 s sampling loop that keeps mf_LastSampledSpeed one sample behind the
+                // current speed, so "accelerating" can be detected.
                 StartCoroutine(SpeedCheck(0.15f));
             }
             // The parked police vehicle is hidden a second after contact; Call_PoliceVehicle
@@ -128,7 +128,7 @@ public class PoliceChaseHandler : MonoBehaviour
                 // Above the limit the slider only fills while the bike is still gaining speed
                 // since the last sample or is at top speed; holding a steady lower speed leaves it
                 // unchanged.
-                if (BikeManager.myScript.BikeCurrentSpeed > temp || BikeManager.myScript.BikeCurrentSpeed >= BikeManager.myScript.TopSpeedValue())
+                if (BikeManager.myScript.BikeCurrentSpeed > mf_LastSampledSpeed || BikeManager.myScript.BikeCurrentSpeed >= BikeManager.myScript.TopSpeedValue())
                 {
                     mslider_PoliceChaseSlider.value += Time.deltaTime * 0.05f;
                 }
@@ -159,7 +159,7 @@ public class PoliceChaseHandler : MonoBehaviour
     public IEnumerator SpeedCheck(float _delay)
     {
         yield return new WaitForSeconds(_delay);
-        temp = BikeManager.myScript.BikeCurrentSpeed;
+        mf_LastSampledSpeed = BikeManager.myScript.BikeCurrentSpeed;
 
         // The loop ends by itself only if the state leaves ChaseOn; nothing shown sets it back to
         // ChaseOff.
@@ -220,22 +220,22 @@ public class PoliceChaseHandler : MonoBehaviour
     {
         // Lane is the bike's x offset from this trigger, in 2.6-unit bands: (0, 2.6] is lane 2,
         // (2.6, 5.2] lane 3, [-2.6, 0) lane 1, [-5.2, -2.6) lane 0.
-        Vector3 distance = BikeManager.myScript.MyBike.gameObject.transform.position - transform.position;
-        float carPosition = distance.x;
+        Vector3 offset = BikeManager.myScript.MyBike.gameObject.transform.position - transform.position;
+        float bikeOffsetX = offset.x;
 
-        if (carPosition > 0 && carPosition <= 2.6f)
+        if (bikeOffsetX > 0 && bikeOffsetX <= 2.6f)
         {
             mi_CurrentLaneIndex = 2;
         }
-        else if (carPosition > 2.6f && carPosition <= 5.2f)
+        else if (bikeOffsetX > 2.6f && bikeOffsetX <= 5.2f)
         {
             mi_CurrentLaneIndex = 3;
         }
-        else if(carPosition < 0 && carPosition >= -2.6f)
+        else if(bikeOffsetX < 0 && bikeOffsetX >= -2.6f)
         {
             mi_CurrentLaneIndex = 1;
         }
-        else if (carPosition < -2.6f && carPosition >= -5.2f)
+        else if (bikeOffsetX < -2.6f && bikeOffsetX >= -5.2f)
         {
             mi_CurrentLaneIndex = 0;
         }

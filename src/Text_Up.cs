@@ -19,7 +19,7 @@ public class Text_Up : MonoBehaviour {
 		myScript = this;
 	}
 
-	public void TextUpCloneLeft (string _text, int _x) {
+	public void TextUpClone (string _text, int _x) {
 		GameObject Clone = Instantiate (Text_Clone, Text_Clone.transform.position, Text_Clone.transform.rotation);
 		Clone.transform.parent = Text_Clone.transform.parent;
 		Clone.transform.localPosition = new Vector3 (_x, Text_Clone.transform.localPosition.y, Text_Clone.transform.localPosition.z);

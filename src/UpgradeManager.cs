@@ -286,7 +286,7 @@ public class UpgradeManager : MonoBehaviour
         // actually stop the index.
         if (BikeValue > 1)
         {
-            Tween_Upgrade.myScript.Btn_PrevBike.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            Tween_Upgrade.myScript.Btn_PrevBike.GetComponent<Image>().color = Color.white;
         }
         else
         {
@@ -295,7 +295,7 @@ public class UpgradeManager : MonoBehaviour
 
         if (BikeValue < 10)
         {
-            Tween_Upgrade.myScript.Btn_NextBike.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            Tween_Upgrade.myScript.Btn_NextBike.GetComponent<Image>().color = Color.white;
         }
         else
         {
