@@ -126,12 +126,12 @@ public static class Commands
 		foreach (MethodInfo m in named)
 		{
 			ParameterInfo[] ps = m.GetParameters();
-			bool rest1 = ps.Length == 1 && ps[0].ParameterType == typeof(string);
-			if (!rest1 && (ps.Length < args.Length || ps.Skip(args.Length).Any(p => !p.IsOptional)))
+			bool wholeLine = ps.Length == 1 && ps[0].ParameterType == typeof(string);
+			if (!wholeLine && (ps.Length < args.Length || ps.Skip(args.Length).Any(p => !p.IsOptional)))
 				continue;
 			try
 			{
-				values = ps.Select((p, i) => rest1 ? argLine : i < args.Length ? Arg(args[i], p.ParameterType) : p.DefaultValue).ToArray();
+				values = ps.Select((p, i) => wholeLine ? argLine : i < args.Length ? Arg(args[i], p.ParameterType) : p.DefaultValue).ToArray();
 				mi = m;
 				break;
 			}

@@ -161,11 +161,11 @@ public static class MenuScene
 		mm.Text_MissionNo = Build.Text("Text_MissionNo", iconMission);
 		mm.Text_Task1 = Build.Text("Text_Task1", taskPanel1);
 		mm.Text_Task2 = Build.Text("Text_Task2", taskPanel2);
-		mm.Task1Strings = Build.Many(40, Task);
+		mm.Task1Strings = Build.Many(MyGamePrefs.MissionHS.Length, Task);
 		// The same figures the race scenes' ScoreManager pays, so the list announces what a mission pays.
 		mm.MissionRewards = new ScoreManager().MissionRewards;
 		GameObject missions = Img("Panel_Missions", canvas, 1500);
-		um.AllMissions_ToGoUnlock = Build.Many(40, i => Mission(missions, i + 1));
+		um.AllMissions_ToGoUnlock = Build.Many(MyGamePrefs.MissionHS.Length, i => Mission(missions, i + 1));
 		GameObject unlockMissions = Caption(Img("Btn_UnlockAllMissions", canvas), "Unlock All Missions");
 		unlockMissions.SetActive(false);
 		GameObject missionBG = Img("BG_MissionSel", canvas);
@@ -232,7 +232,7 @@ public static class MenuScene
 		tOpt.Sprite_CtrlGrey = new Sprite(); tOpt.Sprite_CtrlYellow = new Sprite();
 
 		// Store: unlock all bikes / missions / both, no ads; prices from the billing store.
-		GameObject store = Img("Store_Ttl", canvas);
+		GameObject storeTtl = Img("Store_Ttl", canvas);
 		GameObject storeTitle = Img("Store_Title", canvas, 0, 0);
 		Build.Add<Text>(storeTitle).text = "Store";
 		GameObject pBikes = Img("Panel_UnlockBikes", canvas, 0, 0), pLevels = Img("Panel_UnlockLevels", canvas, 0, 0), pBoth = Img("Panel_BikesNlevels", canvas, 0, 0);
@@ -240,7 +240,7 @@ public static class MenuScene
 		GameObject allMissions = Caption(Img("Btn_UnlockAll_Missions", pLevels), "Unlock All Missions");
 		GameObject allBoth = Caption(Img("Btn_UnlockAll_BikesAndLevels", pBoth), "Unlock Everything");
 		GameObject noAds = Caption(Img("Btn_NoAds", pBoth), "No Ads");
-		tStore.Ttl = store; tStore.BG = Img("Store_BG", canvas); tStore.Btn_Back = Img("Store_Btn_Back", canvas, -1500);
+		tStore.Ttl = storeTtl; tStore.BG = Img("Store_BG", canvas); tStore.Btn_Back = Img("Store_Btn_Back", canvas, -1500);
 		tStore.TopBar = topBar; tStore.Panel_UnlckBikes = pBikes; tStore.Panel_UnlckLevels = pLevels;
 		tStore.Panel_BikesNlevels = pBoth; tStore.ExtraBG = Img("Store_ExtraBG", canvas); tStore.Btn_UnlockAll_Bikes = allBikes;
 		tStore.Btn_UnlockAll_Missions = allMissions; tStore.Btn_UnlockAll_BikesAndLevels = allBoth; tStore.txt_StoreNewTitle = storeTitle;
@@ -296,7 +296,7 @@ public static class MenuScene
 		if (!Has<AdsManager>())
 		{
 			AdsManager ads = Build.Add<AdsManager>(Build.Obj("AdsManager"));
-			ads.productIds = Build.Many(9, i => new AdsManager.ProductID { id = ProductIds[i], price = ProductPrices[i] });
+			ads.productIds = Build.Many(ProductIds.Length, i => new AdsManager.ProductID { id = ProductIds[i], price = ProductPrices[i] });
 			ads.achievementIDs = Build.Many(10, i => "achievement_" + (i + 1));
 		}
 		if (!Has<Purchaser>())

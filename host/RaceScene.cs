@@ -48,8 +48,8 @@ public static class RaceScene
 		Extras();
 
 		// Both level managers start inactive; GameManager wakes the one the saved mode needs.
-		gm.LevelObj_Missions = Levels("LevelManager_Missions", 40, Career);
-		gm.LevelObj_DailyMissions = Levels("LevelManager_DailyMissions", 30, Daily);
+		gm.LevelObj_Missions = Levels("LevelManager_Missions", MyGamePrefs.MissionHS.Length, Career);
+		gm.LevelObj_DailyMissions = Levels("LevelManager_DailyMissions", MyGamePrefs.DailyMissionsLevels.Length, Daily);
 		if (EngineHost.CurrentScene == "GameNew_Dummy")
 		{
 			DummyLevelActivator dla = Add<DummyLevelActivator>(B.Obj("DummyLevelActivator"));

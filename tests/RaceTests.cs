@@ -35,7 +35,7 @@ static class Race
 	// A pooled vehicle parked (not driving) at x, dz ahead of the bike.
 	public static GameObject Car(float x, float dz)
 	{
-		GameObject car = (GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(x, 0.25f, Bike.transform.position.z + dz), Quaternion.identity);
+		GameObject car = Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(x, 0.25f, Bike.transform.position.z + dz), Quaternion.identity);
 		car.GetComponent<HR_TrafficCar>().maximumSpeed = 0;
 		car.GetComponent<AIHandler>().enabled = false;
 		return car;
@@ -225,7 +225,7 @@ public class RaceTests
 			Race.NoTraffic();
 			// One new car a lane (a pooled one may still be in a manoeuvre from the ride), 10 apart so none sees another.
 			GameObject[] cars = new[] { -3.9f, -1.3f, 1.3f, 3.9f }.Select((x, i) =>
-				(GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(x, 0.25f, Bike.transform.position.z + 60 + 10 * i), Quaternion.identity)).ToArray();
+				Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(x, 0.25f, Bike.transform.position.z + 60 + 10 * i), Quaternion.identity)).ToArray();
 			float[] z = cars.Select(c => c.transform.position.z).ToArray();
 			EngineHost.Run(1f);
 			for (int i = 0; i < cars.Length; i++)
@@ -243,7 +243,7 @@ public class RaceTests
 			// A parked car beside it on the centre line's other side: its rays find only that side
 			// taken, so it moves out a lane.
 			Race.Car(-side * 1.3f, 40);
-			GameObject car = (GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(side * 1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
+			GameObject car = Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(side * 1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
 			EngineHost.Frame();
 			AIHandler ai = car.GetComponent<AIHandler>();
 			Assert.Equal(side < 0 ? AIHandler.e_IndicatorState.Left : AIHandler.e_IndicatorState.Right, ai.m_IndicatorState);
@@ -259,7 +259,7 @@ public class RaceTests
 	{
 		Race.Ride(2);
 		Race.NoTraffic();
-		GameObject car = (GameObject)Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
+		GameObject car = Object.Instantiate(AIPooling.myScript.AI_Vehicles[0], new Vector3(1.3f, 0.25f, Bike.transform.position.z + 40), Quaternion.identity);
 		car.GetComponent<AIHandler>().m_IndicatorState = AIHandler.e_IndicatorState.Random;
 		EngineHost.Run(4.5f);
 		Assert.Equal(2.6f, System.Math.Abs(car.transform.position.x - 1.3f), 1);
