@@ -480,12 +480,12 @@ public class MenuManager : MonoBehaviour
 
     public void Social_In()
     {
-        Tween_Social.mysctiPt.Panel_IN();
+        Tween_Social.myScript.Panel_IN();
     }
 
     public void Social_Out()
     {
-        Tween_Social.mysctiPt.Panel_out();
+        Tween_Social.myScript.Panel_out();
         // Refreshes the menu coin label on leaving the social panel, since coins may have changed
         // there.
         txt_TotalCoins_menu.text = PlayerPrefs.GetInt(MyGamePrefs.Total_Coins).ToString();

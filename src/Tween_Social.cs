@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class Tween_Social : MonoBehaviour {
-	public static Tween_Social mysctiPt;
+	public static Tween_Social myScript;
 	public GameObject Content_Social;
 	public GameObject Title_Game;
 	public GameObject Store_moreGames_Stttings;
@@ -20,8 +20,8 @@ public class Tween_Social : MonoBehaviour {
 
 	void Awake()
 	{
-		// The last instance to wake becomes mysctiPt, and its text becomes the static coin label.
-		mysctiPt=this;
+		// The last instance to wake becomes myScript, and its text becomes the static coin label.
+		myScript=this;
 		txt_TotalCoin_Soical_Static = Txt_TotlCoinsSocial;
 	}
 	/// <summary>
